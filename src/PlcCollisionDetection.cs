@@ -1,0 +1,429 @@
+namespace CLTS
+{
+    using System;
+    using System.IO;
+    using System.Net;
+    using System.Net.Sockets;
+    using System.Text;
+    using System.Threading;
+
+    /// <summary>
+    /// Client link to the anti-collision controller. It follows the same connect, receive and
+    /// reconnect pattern as TcpYard but uses fixed 24-byte telegrams.
+    /// </summary>
+    public class PlcCollisionDetection : IChatPeer
+    {
+        private const int CONSTRCVSIZE = 100;
+        private const string HEADER1 = "YPRCD";
+        private const string HEADER2 = "YPSCD";
+        private int intRcvSize;
+        private bool m_Connecting;
+        private bool m_isRunning;
+        private TcpClient m_Tcpc;
+        private NetworkStream m_Stream;
+        private string m_ServerIP;
+        private int m_ServerPort;
+        private Thread m_Th = null;
+        private IPEndPoint iep;
+        private LogManage log = new LogManage();
+        private string strLogMsg;
+        private string strRcvBuf;
+        private const string TASK = "PLC CD";
+
+        public PlcCollisionDetection()
+        {
+            this.intRcvSize = 24;
+            this.strLogMsg = "";
+            this.strRcvBuf = null;
+            EventTrans.transHmiPlcCD += new TransEventHandler(this.HmiRecv);
+        }
+
+        ~PlcCollisionDetection()
+        {
+            this.Stop();
+        }
+
+        public void HmiRecv(TransEventArgs args)
+        {
+            string transMsg = args.TransMsg;
+            this.SocketSend(transMsg);
+        }
+
+        public void HmiSend(string strMsg, byte[] bytMsg)
+        {
+            EventTrans.OnTransPlcCDHmi(new TransEventArgs { TransMsg = strMsg, TransByte = bytMsg });
+        }
+
+        public void HmiSend(string strMsg)
+        {
+            EventTrans.OnTransPlcCDHmi(new TransEventArgs { TransMsg = strMsg });
+        }
+
+        public void LogSend(string strMsg)
+        {
+            EventTrans.OnTransPlcCDLog(new TransEventArgs { TransMsg = strMsg });
+        }
+
+        public bool SocketClose()
+        {
+            try
+            {
+                if (this.m_Tcpc != null)
+                {
+                    this.m_Tcpc.Close();
+                    this.m_Tcpc = null;
+                }
+                if (this.m_Stream != null)
+                {
+                    this.m_Stream.Close();
+                    this.m_Stream = null;
+                }
+                this.strLogMsg = "PLC CD 소켓 종료!!";
+                this.log.LogWrite("PLC CD", this.strLogMsg);
+                Common.bCDPlcStat = false;
+                this.m_Connecting = false;
+                this.log.AlarmMsg("2005");
+            }
+            catch (Exception exception)
+            {
+                this.strLogMsg = "PLC CD 통신 Socket 종료 Exception Message[" + exception.Message.ToString() + "] StackTrace[" + exception.StackTrace.ToString() + "]";
+                this.log.LogErrorWrite("PLC CD", this.strLogMsg);
+            }
+            return true;
+        }
+
+        public bool SocketConn(int intFlag)
+        {
+            return false;
+        }
+
+        public void SocketConn()
+        {
+            if (!this.m_Connecting)
+            {
+                this.m_Connecting = true;
+                while (true)
+                {
+                    try
+                    {
+                        this.m_Tcpc = new TcpClient();
+                        this.iep = new IPEndPoint(IPAddress.Parse(this.m_ServerIP), this.m_ServerPort);
+                        this.m_Tcpc.Connect(this.iep);
+                        this.m_Tcpc.SendTimeout = 0x1388;
+                        this.m_Stream = this.m_Tcpc.GetStream();
+                        this.strLogMsg = "IP[" + this.m_ServerIP + "] PORT[" + this.m_ServerPort + "] 서버 접속 성공";
+                        this.log.LogWrite("PLC CD", this.strLogMsg);
+                        this.log.AlarmMsg("2016");
+                        Common.bCDPlcStat = true;
+                        Thread thread = new Thread(new ThreadStart(this.SocketRecv));
+                        thread.IsBackground = true;
+                        thread.Start();
+                    }
+                    catch (Exception m)
+                    {
+                        this.strLogMsg = "IP[" + this.m_ServerIP + "] PORT[" + this.m_ServerPort + "] 서버 접속 실패 Message[" + m.Message + "]";
+                        this.log.LogErrorWrite("PLC CD", this.strLogMsg);
+                        Common.bCDPlcStat = false;
+                        Thread.Sleep(0x3e8);
+                        continue;
+                    }
+                    break;
+                }
+                this.m_Connecting = false;
+            }
+        }
+
+        public bool SocketSend(string sndMsg)
+        {
+            int starIndex = sndMsg.Length;
+            byte[] buffer = new byte[starIndex];
+            if (!Common.bCDPlcStat)
+            {
+                return false;
+            }
+            buffer.Initialize();
+            if (this.m_Stream == null)
+            {
+                return false;
+            }
+            try
+            {
+                buffer = Encoding.Default.GetBytes(sndMsg);
+                this.m_Stream.Write(buffer, 0, buffer.Length);
+                string messageData = this.PlcSendLog(buffer.Length, sndMsg);
+                string[] strArray = new string[] { messageData + " SIZE[", buffer.Length.ToString().PadLeft(2), "] [", sndMsg, "]" };
+                this.strLogMsg = string.Concat(strArray);
+                this.log.LogPlcCDStatWrite("PLC CD", this.strLogMsg + this.log.PlcCDMsgCode(sndMsg));
+                this.LogSend(this.strLogMsg);
+            }
+            catch (Exception exception3)
+            {
+                this.strLogMsg = "PLC CD 송신 Exception Message[" + exception3.Message.ToString() + "] StackTrace[" + exception3.StackTrace.ToString() + "]";
+                this.log.LogErrorWrite("PLC CD", this.strLogMsg);
+                this.SocketClose();
+                Thread.Sleep(100);
+                this.SocketConn();
+                return false;
+            }
+            return true;
+        }
+
+        public void SocketRecv()
+        {
+            try
+            {
+                while (this.m_Stream != null)
+                {
+                    byte[] buffer = new byte[this.intRcvSize];
+                    int intReadLen = this.m_Stream.Read(buffer, 0, buffer.Length);
+                    if (intReadLen <= 0)
+                    {
+                        this.strLogMsg = "BYTE[" + intReadLen + "]";
+                        this.log.LogPlcCDStatWrite("PLC CD", this.strLogMsg);
+                        this.TcpRecvLog(intReadLen, "".PadRight(7));
+                        this.SocketClose();
+                        Thread.Sleep(100);
+                        this.SocketConn();
+                        return;
+                    }
+                    int i = 0;
+                    int intBufLen = buffer.Length;
+                    while (i < intBufLen)
+                    {
+                        if (buffer[i] == 0)
+                        {
+                            buffer[i] = 0x20;
+                        }
+                        i++;
+                    }
+                    // Every space is removed after the NUL-to-space step, so NULs and real spaces
+                    // both vanish, and the text can be shorter than intReadLen.
+                    string readData = Encoding.Default.GetString(buffer, 0, intReadLen).Replace(" ", "");
+                    string messageData = this.TcpRecvLog(intReadLen, readData);
+                    string[] strArray = new string[] { messageData + " SIZE[", intReadLen.ToString().PadLeft(3), "] [", readData, "]" };
+                    this.strLogMsg = string.Concat(strArray);
+                    this.LogSend(this.strLogMsg);
+                    this.RcvMsgEdit(intReadLen, readData);
+                }
+            }
+            catch (SocketException exception)
+            {
+                this.strLogMsg = "PLC CD 수신 SocketException Message[" + exception.Message.ToString() + "] StackTrace[" + exception.StackTrace.ToString() + "]";
+                this.log.LogErrorWrite("PLC CD", this.strLogMsg);
+                this.SocketClose();
+                Thread.Sleep(100);
+                this.SocketConn();
+            }
+            catch (IOException e)
+            {
+                this.strLogMsg = "PLC CD 수신 IOException Message[" + e.Message.ToString() + "] StackTrace[" + e.StackTrace.ToString() + "]";
+                this.log.LogErrorWrite("PLC CD", this.strLogMsg);
+                this.SocketClose();
+                Thread.Sleep(100);
+                this.SocketConn();
+            }
+            catch (Exception exception5)
+            {
+                this.strLogMsg = "PLC CD수신 Exception Message[" + exception5.Message.ToString() + "] StackTrace[" + exception5.StackTrace.ToString() + "]";
+                this.log.LogErrorWrite("PLC CD", this.strLogMsg);
+            }
+        }
+
+        public bool Start(string IPAddr, int PortNo)
+        {
+            bool flag;
+            try
+            {
+                if (this.m_isRunning)
+                {
+                    flag = false;
+                }
+                else
+                {
+                    this.m_ServerIP = IPAddr;
+                    this.m_ServerPort = PortNo;
+                    this.m_Th = new Thread(new ThreadStart(this.SocketConn));
+                    this.m_Th.IsBackground = true;
+                    this.m_Th.Start();
+                    this.m_isRunning = true;
+                    flag = true;
+                }
+            }
+            catch (Exception e)
+            {
+                this.strLogMsg = "PLC CD 통신 스레드 시작 Exception Message[" + e.Message.ToString() + "] StackTrace[" + e.StackTrace.ToString() + "]";
+                this.log.LogErrorWrite("PLC CD", this.strLogMsg);
+                flag = false;
+            }
+            return flag;
+        }
+
+        public bool Stop()
+        {
+            if (this.m_Stream != null)
+            {
+                this.m_Stream.Close();
+                this.m_Stream = null;
+            }
+            if (this.m_Tcpc != null)
+            {
+                this.m_Tcpc.Close();
+                this.m_Tcpc = null;
+            }
+            if (this.m_Th != null)
+            {
+                this.m_Th.Abort();
+                this.m_Th = null;
+            }
+            return this.m_isRunning;
+        }
+
+        public string TcpRecvLog(int intSize, string strMsg)
+        {
+            string messageData = "수신 ";
+            string strHeader = "";
+            try
+            {
+                if (intSize >= 5)
+                {
+                    strHeader = strMsg.Substring(0, 5);
+                }
+                else
+                {
+                    strHeader = strMsg;
+                }
+                if ((strHeader != null) && strHeader.Equals("YPRCD"))
+                {
+                    messageData = messageData + "충돌방지";
+                }
+                else
+                {
+                    messageData = messageData + "기타로그";
+                }
+            }
+            catch (Exception e)
+            {
+                this.strLogMsg = "충돌방지 수신 로그 기록 Exception Message[" + e.Message.ToString() + "] StackTrace[" + e.StackTrace.ToString() + "]";
+                this.log.LogErrorWrite("PLC CD", this.strLogMsg);
+            }
+            return messageData.PadRight(10);
+        }
+
+        public string PlcSendLog(int intSize, string strMsg)
+        {
+            string messageData = "송신 ";
+            string strHeader = "";
+            try
+            {
+                if (intSize >= 5)
+                {
+                    strHeader = strMsg.Substring(0, 5);
+                }
+                else
+                {
+                    strHeader = strMsg;
+                }
+                if ((strHeader != null) && strHeader.Equals("YPSCD"))
+                {
+                    messageData = messageData + "충돌방지";
+                    Common.bSystemOnOff = true;
+                }
+                else
+                {
+                    messageData = messageData + "충돌방지";
+                }
+            }
+            catch (Exception e)
+            {
+                this.strLogMsg = "송신 로그 기록 Exception Message[" + e.Message.ToString() + "] StackTrace[" + e.StackTrace.ToString() + "]";
+                this.log.LogErrorWrite("PLC CD", this.strLogMsg);
+            }
+            return messageData.PadRight(10);
+        }
+
+        public void SndMsg_Edit(string sndMsg)
+        {
+        }
+
+        /// <summary>
+        /// Keeps one telegram of 24 bytes from the first YPRCD or YPSCD found, then clears the
+        /// whole buffer, dropping any bytes that came after it.
+        /// </summary>
+        public void RcvMsgEdit(int intReadSize, string strRcvMsg)
+        {
+            int intRemain = 0;
+            int intMsgLen = 0;
+            int index = 0;
+            try
+            {
+                this.strRcvBuf = this.strRcvBuf + strRcvMsg;
+                byte[] bytes = new byte[intReadSize];
+                bytes = Encoding.Default.GetBytes(this.strRcvBuf);
+                int intIdx1 = this.strRcvBuf.ToString().IndexOf("YPRCD", 0);
+                int intIdx2 = this.strRcvBuf.ToString().IndexOf("YPSCD", 0);
+                if ((intIdx1 >= 0) && (intIdx2 >= 0))
+                {
+                    if (intIdx1 < intIdx2)
+                    {
+                        index = intIdx1;
+                    }
+                    else
+                    {
+                        index = intIdx2;
+                    }
+                }
+                else if ((intIdx1 >= 0) && (intIdx2 < 0))
+                {
+                    index = intIdx1;
+                }
+                else if ((intIdx1 < 0) && (intIdx2 >= 0))
+                {
+                    index = intIdx2;
+                }
+                else
+                {
+                    this.strRcvBuf = "";
+                    this.intRcvSize = 24;
+                    return;
+                }
+                intRemain = bytes.Length - index;
+                if (intRemain < 24)
+                {
+                    // An incomplete frame is kept and left to grow, but intRcvSize is not changed,
+                    // so the next read still requests 24 bytes.
+                    return;
+                }
+                intMsgLen = 24;
+                if (bytes.Length >= intMsgLen)
+                {
+                    string str = "";
+                    byte[] bytMsg = new byte[intMsgLen];
+                    str = Encoding.Default.GetString(bytes, index, intMsgLen);
+                    // Keeps the text from YPRCD onward. If the frame began with YPSCD and has no
+                    // YPRCD, IndexOf returns -1 and Substring throws, which lands in the catch and
+                    // empties the buffer.
+                    str = str.Substring(str.IndexOf("YPRCD"), str.IndexOf("YPRCD") + 12);
+                    bytMsg = Encoding.Default.GetBytes(str);
+                    string[] strArray = new string[] { this.TcpRecvLog(bytMsg.Length, str), " SIZE[", bytMsg.Length.ToString().PadLeft(2), "] [", str, "]" };
+                    this.strLogMsg = string.Concat(strArray);
+                    // Characters 5 to 11 of the kept text are mapped to a status code for the
+                    // status log.
+                    this.log.LogPlcCDStatWrite("PLC CD", this.strLogMsg + this.log.PlcCDMsgCode(str.Substring(5, 7)));
+                    this.HmiSend(str, bytMsg);
+                    this.strRcvBuf = "";
+                    this.intRcvSize = 24;
+                }
+                else
+                {
+                    this.intRcvSize = intMsgLen - bytes.Length;
+                }
+            }
+            catch (Exception e)
+            {
+                this.strRcvBuf = "";
+                this.strLogMsg = string.Concat(new object[] { "PLC CD 수신편집 Exception Message[", intReadSize, strRcvMsg, e.Message.ToString(), "] StackTrace[", e.StackTrace.ToString(), "]" });
+                this.log.LogErrorWrite("PLC CD", this.strLogMsg);
+            }
+        }
+    }
+}
