@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Net.Sockets;
 using System.Threading;
 using System.Data.OracleClient;
-using AutoClass;
 
 namespace CLTS
 {
