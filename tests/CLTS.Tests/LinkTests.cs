@@ -1,0 +1,107 @@
+using System;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using Xunit;
+
+namespace CLTS.Tests
+{
+    [Collection("links")]
+    public class LinkTests
+    {
+        internal static string Header(string id, int len)
+        {
+            return id + "2026/12/13" + "10:00:00" + "I" + len.ToString().PadLeft(4, '0') + "".PadRight(40);
+        }
+
+        internal static T WaitFor<T>(Func<T> get, int ms = 5000) where T : class
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(ms);
+            T v;
+            while ((v = get()) == null && DateTime.Now < end)
+            {
+                Thread.Sleep(20);
+            }
+            return v;
+        }
+
+        [Fact]
+        public void TcpYardPassesOnlyThisCranesTelegramsAndReconnects()
+        {
+            Common.strCraneNo = "DACR01";
+            TcpListener server = new TcpListener(IPAddress.Loopback, 0);
+            server.Start();
+            int port = ((IPEndPoint)server.LocalEndpoint).Port;
+            TransEventArgs got = null;
+            int count = 0;
+            TransEventHandler h = a => { if (a.TransByte != null) { got = a; Interlocked.Increment(ref count); } };
+            EventTrans.transTcpHmi += h;
+            TcpYard yard = new TcpYard();
+            try
+            {
+                yard.Start("127.0.0.1", port);
+                TcpClient c = server.AcceptTcpClient();
+                string body = "DACR01U0001";
+                byte[] other = Encoding.ASCII.GetBytes(Header("YPSCS03", 11) + "DACR02U0001");
+                byte[] mine = Encoding.ASCII.GetBytes(Header("YPSCS03", 11) + body);
+                c.GetStream().Write(other, 0, other.Length);
+                Thread.Sleep(200);
+                c.GetStream().Write(mine, 0, mine.Length);
+                Assert.NotNull(WaitFor(() => got));
+                Assert.Equal(Encoding.ASCII.GetString(mine), got.TransMsg);
+                Assert.Equal(mine, got.TransByte);
+                Thread.Sleep(200);
+                Assert.Equal(1, count);
+
+                c.Close();
+                TcpClient again = server.AcceptTcpClient();
+                Assert.NotNull(again);
+                Assert.NotNull(WaitFor(() => Common.bTcpStat ? "up" : null));
+                again.Close();
+            }
+            finally
+            {
+                EventTrans.transTcpHmi -= h;
+                EventTrans.transHmiTcp -= yard.HmiRecv;
+                yard.Stop();
+                server.Stop();
+            }
+        }
+
+        [Fact]
+        public void PlcCollisionDetectionPassesTheAnswerToTheScreen()
+        {
+            TcpListener plc = new TcpListener(IPAddress.Loopback, 0);
+            plc.Start();
+            int port = ((IPEndPoint)plc.LocalEndpoint).Port;
+            TransEventArgs got = null;
+            TransEventHandler h = a => { if (a.TransByte != null) got = a; };
+            EventTrans.transPlcCDHmi += h;
+            PlcCollisionDetection cd = new PlcCollisionDetection();
+            try
+            {
+                cd.Start("127.0.0.1", port);
+                TcpClient c = plc.AcceptTcpClient();
+                Assert.NotNull(WaitFor(() => Common.bCDPlcStat ? "up" : null));
+                EventTrans.OnTransHmiPlcCD(new TransEventArgs { TransMsg = "1100001" });
+                byte[] ask = new byte[7];
+                int n = 0;
+                while (n < 7) n += c.GetStream().Read(ask, n, 7 - n);
+                Assert.Equal("1100001", Encoding.ASCII.GetString(ask));
+                byte[] answer = Encoding.ASCII.GetBytes("YPRCD1010001000000000000");
+                c.GetStream().Write(answer, 0, answer.Length);
+                Assert.NotNull(WaitFor(() => got));
+                Assert.StartsWith("YPRCD1010001", got.TransMsg);
+                c.Close();
+            }
+            finally
+            {
+                EventTrans.transPlcCDHmi -= h;
+                EventTrans.transHmiPlcCD -= cd.HmiRecv;
+                cd.Stop();
+                plc.Stop();
+            }
+        }
+    }
+}
