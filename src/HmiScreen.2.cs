@@ -298,6 +298,7 @@ namespace CLTS
                 {
                     strMsg = "정의되지않은 메세지 수신 [" + strMsg;
                 }
+                strRcvMsg = strMsg;
 
                 int zone_index = 0;
                 switch (task)
@@ -699,6 +700,13 @@ namespace CLTS
 
         public void DxRecv(TransEventArgs args)
         {
+            // 통신상태 창에 보일 마지막 수신값을 축(DX/DY/DZ)별로 저장
+            if (args.TransMsg.StartsWith("DX"))
+                strGxMsg = args.TransMsg;
+            else if (args.TransMsg.StartsWith("DY"))
+                strGyMsg = args.TransMsg;
+            else if (args.TransMsg.StartsWith("DZ"))
+                strGzMsg = args.TransMsg;
         }
 
         unsafe public void PlcRecv(TransEventArgs args)
@@ -720,6 +728,7 @@ namespace CLTS
                 {
                     strMsg = "정의되지않은 메세지 수신 [" + strMsg;
                 }
+                strRcvMsgPLC = strMsg;
 
                 // The PLC reply is decoded only when the text is exactly 66 characters long and
                 // the byte buffer is at least the structure size. Any other reply leaves SbPlc as
@@ -826,6 +835,7 @@ namespace CLTS
                 {
                     strMsg = "정의되지않은 메세지 수신 [" + strMsg;
                 }
+                strRcvMsgPLC = strMsg;
 
                 switch (task)
                 {

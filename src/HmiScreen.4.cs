@@ -713,6 +713,7 @@ namespace CLTS
 
         public void TcpSend(string strMsg)
         {
+            strSendMsg = strMsg;
             EventTrans.OnTransHmiTcp(new TransEventArgs() { TransMsg = strMsg });
         }
         public void DzSend(string strMsg)
@@ -733,6 +734,7 @@ namespace CLTS
             {
                 return;
             }
+            strSendMsgPLC = strMsg;
 
             EventTrans.OnTransHmiPlc(new TransEventArgs() { TransMsg = strMsg });
         }

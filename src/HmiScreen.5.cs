@@ -754,6 +754,7 @@ namespace CLTS
                 Common.strPlcCD5 = "0";
                 intAlramCount = 0;
             }
+            PlcCDSend(Common.strPlcCD0 + Common.strPlcCD1 + Common.strPlcCD2 + Common.strPlcCD3 + Common.strPlcCD4 + Common.strPlcCD5 + Common.strPlcCD6);
         }
 
         /// <summary>

@@ -559,7 +559,6 @@ namespace CLTS
             else
             {
                 mach_gbn = -1;
-                return -1;
             }
 
             int intIdx;
