@@ -42,7 +42,7 @@ namespace CLTS
             { "2016", "서버와 연결되었습니다" },
         };
 
-        public static string LogPath
+        private static string LogPath
         {
             get { return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Log"); }
         }
