@@ -15,7 +15,7 @@ namespace CLTS
         /// </summary>
         private void Req_Init_Info()
         {
-            string strInitIP = "172.29.73.31";
+            string strInitIP = Properties.Settings.Default.InitIP;
 
             if (initIn.Req_InitInfo(strInitIP))
             {

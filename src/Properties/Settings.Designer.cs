@@ -12,5 +12,14 @@ namespace CLTS.Properties {
                 return defaultInstance;
             }
         }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("127.0.0.1")]
+        public string InitIP {
+            get {
+                return ((string)(this["InitIP"]));
+            }
+        }
     }
 }
