@@ -175,4 +175,137 @@ namespace CLTS
         }
     }
 
+    //송신 전문 공통 헤더: HEADER 7, RISE_DATE 10, RISE_TIME 8, SYSTEM 1, LEN 4 (본문 길이), FILLER 40
+    public class TcSndHead
+    {
+        public string strHeader = "";
+        public string strRiseDate = "";
+        public string strRiseTime = "";
+        public string strSystem = "";
+        public string strLen = "";
+        public string strFiller = "";
+
+        //헤더 + 본문, TcSndStatRcv.TcEdit 와 같은 방식
+        protected string Edit(string sCommonData)
+        {
+            strLen = sCommonData.Length.ToString();
+            return strHeader.PadRight(7) + strRiseDate.PadRight(10) + strRiseTime.PadRight(8) + strSystem.PadRight(1)
+                + strLen.PadLeft(4, '0') + strFiller.PadLeft(40) + sCommonData;
+        }
+
+        //텔레그램 clear: 헤더와 본문의 문자열 필드를 모두 비운다
+        public void TcClear()
+        {
+            foreach (var f in GetType().GetFields())
+                f.SetValue(this, "");
+        }
+    }
+
+    //권상실적 YPSCR01
+    public class TcSndPickUp : TcSndHead
+    {
+        public string EQP_CD = "", HNDL_MODE = "", OP_TP = "", SCHE_CD = "", CR_OP_INDI_ID = "";
+        public string UP_LOAD_LOC = "", UP_DAN = "", UP_CVRING_ALW = "", UP_CSW_ALW = "", UP_HEIT = "";
+        public string OHC_CR_INDI_DT = "", OHC_INDI_CVRING_ALW = "", OHC_INDI_CSW_ALW = "";
+        public string OHC_UP_LOC_MOVE_ST_DT = "", OHC_UP_LOC_MOVE_ED_DT = "", OHC_UP_OP_DT = "";
+
+        public string TcEdit()
+        {
+            return Edit(EQP_CD.PadRight(6) + HNDL_MODE.PadRight(1) + OP_TP.PadRight(1) + SCHE_CD.PadRight(8)
+                + CR_OP_INDI_ID.PadRight(18) + UP_LOAD_LOC.PadRight(6) + UP_DAN.PadRight(2)
+                + UP_CVRING_ALW.PadLeft(7, '0') + UP_CSW_ALW.PadLeft(5, '0') + UP_HEIT.PadLeft(5, '0')
+                + OHC_CR_INDI_DT.PadRight(14) + OHC_INDI_CVRING_ALW.PadLeft(7, '0') + OHC_INDI_CSW_ALW.PadLeft(5, '0')
+                + OHC_UP_LOC_MOVE_ST_DT.PadRight(14) + OHC_UP_LOC_MOVE_ED_DT.PadRight(14) + OHC_UP_OP_DT.PadRight(14));
+        }
+    }
+
+    //권하실적 YPSCR02
+    public class TcSndPut : TcSndHead
+    {
+        public string EQP_CD = "", HNDL_MODE = "", OP_TP = "", SCHE_CD = "", CR_OP_INDI_ID = "";
+        public string DOWN_LOAD_LOC = "", DOWN_DAN = "", DOWN_CVRING_ALW = "", DOWN_CSW_ALW = "", DOWN_HEIT = "";
+        public string OHC_DOWN_LOC_MOVE_ST_DT = "", OHC_DOWN_LOC_MOVE_ED_DT = "", OHC_DOWN_OP_DT = "";
+
+        public string TcEdit()
+        {
+            return Edit(EQP_CD.PadRight(6) + HNDL_MODE.PadRight(1) + OP_TP.PadRight(1) + SCHE_CD.PadRight(8)
+                + CR_OP_INDI_ID.PadRight(18) + DOWN_LOAD_LOC.PadRight(6) + DOWN_DAN.PadRight(2)
+                + DOWN_CVRING_ALW.PadLeft(7, '0') + DOWN_CSW_ALW.PadLeft(5, '0') + DOWN_HEIT.PadLeft(5, '0')
+                + OHC_DOWN_LOC_MOVE_ST_DT.PadRight(14) + OHC_DOWN_LOC_MOVE_ED_DT.PadRight(14) + OHC_DOWN_OP_DT.PadRight(14));
+        }
+    }
+
+    //작업지시 요구 YPSCR03
+    public class TcSndJisi : TcSndHead
+    {
+        public string EQP_CD = "", HNDL_MODE = "", OP_TP = "", SCHE_CD = "", CR_OP_INDI_ID = "";
+        public string CUR_CROSS_CRD = "", CUR_FORWARD_CRD = "";
+
+        public string TcEdit()
+        {
+            return Edit(EQP_CD.PadRight(6) + HNDL_MODE.PadRight(1) + OP_TP.PadRight(1) + SCHE_CD.PadRight(8)
+                + CR_OP_INDI_ID.PadRight(18) + CUR_CROSS_CRD.PadLeft(7, '0') + CUR_FORWARD_CRD.PadLeft(5, '0'));
+        }
+    }
+
+    //고장 등록/복구 YPSCR04
+    public class TcSndFault : TcSndHead
+    {
+        public string EQP_CD = "", PROB_STATUS = "", YD_EQP_PAUSE_CODE = "", YD_EQP_TRBL_RCVR_DT = "";
+
+        public string TcEdit()
+        {
+            return Edit(EQP_CD.PadRight(6) + PROB_STATUS.PadRight(1) + YD_EQP_PAUSE_CODE.PadRight(4) + YD_EQP_TRBL_RCVR_DT.PadRight(14));
+        }
+    }
+
+    //온/오프라인 모드 YPSCR06
+    public class TcSndMode : TcSndHead
+    {
+        public string EQP_CD = "", HNDL_MODE = "";
+
+        public string TcEdit()
+        {
+            return Edit(EQP_CD.PadRight(6) + HNDL_MODE.PadRight(1));
+        }
+    }
+
+    //크레인 위치 YPSCR07
+    public class TcSndCranePosi : TcSndHead
+    {
+        public string EQP_CD = "", CUR_CROSS_CRD = "", CUR_FORWARD_CRD = "";
+
+        public string TcEdit()
+        {
+            return Edit(EQP_CD.PadRight(6) + CUR_CROSS_CRD.PadLeft(7, '0') + CUR_FORWARD_CRD.PadLeft(5, '0'));
+        }
+    }
+
+    //인터락 설정/해제 YPSCR08, YPSCR09
+    public class TcSndOnOff : TcSndHead
+    {
+        public string EQP_CD = "", IL_EQP_CD = "", LOCK_CODE = "";
+
+        public string TcEdit()
+        {
+            return Edit(EQP_CD.PadRight(6) + IL_EQP_CD.PadRight(6) + LOCK_CODE.PadRight(1));
+        }
+    }
+
+    //운반차 정지 YPSCR09
+    public class TcSndTcStop : TcSndHead
+    {
+        public string EQP_CD = "", TR_EQP_CD = "";
+
+        public string TcEdit()
+        {
+            return Edit(EQP_CD.PadRight(6) + TR_EQP_CD.PadRight(6));
+        }
+    }
+
+    //화면은 clear 만 한다
+    public class TcSndOnOffDe : TcSndHead { }
+    public class TcSndAutoPickUp : TcSndHead { }
+    public class TcSndPutTrouble : TcSndHead { }
+
 }
