@@ -23,7 +23,7 @@ namespace CLTS.Stubs
 {
     static class Plant
     {
-        static int dx = 40000, dy = 10000, dz = 9000;
+        static int dx = 20000, dy = 10000, dz = 9000;
         static readonly int[] reg = new int[10000];
         static readonly List<NetworkStream> yard = new List<NetworkStream>();
         static readonly List<TcpListener> listeners = new List<TcpListener>();
