@@ -392,7 +392,7 @@ namespace CLTS
 
         /// <summary>
         /// Send-side label. Some headers set shared flags as a side effect: YPSCR01 sets
-        /// bSystemOnOff, and YPSCR06, YPSCR07 and YPSCR08 set bPickPutUsed.
+        /// bSystemOnOff, and the pick-up and put-down results YPSCR01 and YPSCR02 set bPickPutUsed.
         /// </summary>
         public string TcpSendLog(int intSize, string strMsg)
         {
@@ -413,9 +413,11 @@ namespace CLTS
                     case "YPSCR01":
                         messageData = messageData + "Crane 권상실적";
                         Common.bSystemOnOff = true;
+                        Common.bPickPutUsed = true;
                         break;
                     case "YPSCR02":
                         messageData = messageData + "Crane 권하실적";
+                        Common.bPickPutUsed = true;
                         break;
                     case "YPSCR03":
                         messageData = messageData + "Crane 작업지시요구";
@@ -425,15 +427,12 @@ namespace CLTS
                         break;
                     case "YPSCR06":
                         messageData = messageData + "Crane 운전모드 변경";
-                        Common.bPickPutUsed = true;
                         break;
                     case "YPSCR07":
                         messageData = messageData + "Crane 위치정보";
-                        Common.bPickPutUsed = true;
                         break;
                     case "YPSCR08":
                         messageData = messageData + "파일러 Interlock 요구/해제";
-                        Common.bPickPutUsed = true;
                         break;
                     case "YPSCR09":
                         messageData = messageData + "디파일러 Interlock 요구/해제";
