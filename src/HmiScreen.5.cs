@@ -580,7 +580,7 @@ namespace CLTS
         /// <summary>
         /// Sets the five controller signals from the zones whose code has "PU" at positions 2 and
         /// 3: stop inside a zone, slow down in the offset band on the open side of an "R" or "L"
-        /// zone, normal otherwise.
+        /// zone, normal otherwise; then sends the seven flags to the anti-collision PLC.
         /// </summary>
         public void CheckImpactZone()
         {
