@@ -742,6 +742,7 @@ namespace CLTS
                     }
                     SbPlc.TcClear();
                     SbPlc.TcEdit(tcSbPlc);
+                    Common.strTongKey = SbPlc.tong_key.Substring(3, 1);
                     // The previous tong mode is saved before Set_TongStates runs, so the
                     // manual-to-automatic change can be detected below by comparing old_mode with
                     // Common.strTongMode.

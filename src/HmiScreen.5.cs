@@ -456,6 +456,16 @@ namespace CLTS
 
                     if(Common.bDzOnOff == true && Common.bDzStat == true && Common.strTongMode.Equals("A") == true && Common.bPickPutUsed == false)
                     {
+                        // The height at the tong key's change from "1" to "0" is the base for the
+                        // automatic pick.
+                        if (strPreTongKey.Equals("1") == true && Common.strTongKey.Equals("0") == true)
+                        {
+                            NivigatorDisp();
+                            intTongOnOffDz = Common.intDZ;
+                            strLogMsg = "자동권상 통ON->OFF 높이[" + intTongOnOffDz + "]";
+                            log.LogWrite(TASK, strLogMsg);
+                        }
+
                         if (Common.bLoadCellUsed == true)
                         {
                             // If the load cell is in use and the weight is outside its band once
@@ -476,8 +486,7 @@ namespace CLTS
 
                         if (Common.strTongKey.Equals("0") == true && intTongOnOffDz != 99999)
                         {
-                            // The automatic pick runs on every call while the height stays past
-                            // the threshold, so KeyEdit may be called more than once for one lift.
+                            // The sent report sets Common.bPickPutUsed, so one lift sends it once.
                             if (Common.intDZ - intTongOnOffDz > intTongPickDz)
                             {
                                 strLogMsg = "자동권상 처리 높이[" + Common.intDZ + "]";

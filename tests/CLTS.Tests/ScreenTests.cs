@@ -310,6 +310,41 @@ namespace CLTS.Tests
             Ui(() => { foreach (CommStat f in Application.OpenForms.OfType<CommStat>().ToList()) f.Close(); return 0; });
         }
 
+        // In the target window, in tong mode AUTO, the tong key's change and the hoist's rise send
+        // the report once: pick-up "1" -> "0" and a rise over 200, put-down "0" -> "1" and over 50.
+        [Fact]
+        public void TongKeyAndHoistSendTheReportsByThemselves()
+        {
+            fx.Dz.Answer = m => "DZ-" + height.ToString("000000") + "   ";
+            PickUpOrder();
+            Move(12000, 12000);
+            AutoReport("1", "0", 3300, "YPSCR01");
+            fx.Yard.Send(Sample("putdown.txt"));
+            Assert.True(Until(() => Common.strJobState == "down" && !Common.bPickPutUsed));
+            Move(28000, 8000);
+            AutoReport("0", "1", 3100, "YPSCR02");
+            fx.Dz.Answer = m => "DZ-003000   ";
+        }
+
+        volatile int height;
+
+        void AutoReport(string before, string after, int rise, string report)
+        {
+            int mark = fx.Yard.Count;
+            height = 3000;
+            foreach (string key in new[] { before, after })
+            {
+                // D302 tong key, D304 mode AUTO.
+                fx.Words = "00000001000" + key + "0001000100FA00C8" + new string('0', 16);
+                Assert.True(Until(() => Common.strTongMode == "A" && Common.strTongKey == key));
+                Thread.Sleep(1200);
+            }
+            height = rise;
+            Assert.NotNull(fx.Yard.Wait(t => t.StartsWith(report), mark));
+            Thread.Sleep(1500);
+            lock (fx.Yard.Got) Assert.Single(fx.Yard.Got.Skip(mark), t => t.StartsWith(report));
+        }
+
         [Fact]
         public void ExitClosesTheLinks()
         {
