@@ -49,6 +49,13 @@ namespace CLTS.Tests
         }
 
         [Fact]
+        public void VoicePromptGoesThroughWinmm()
+        {
+            // Throws when PlaySound cannot be found.
+            new VoiceSound().VoiceOutPut(1);
+        }
+
+        [Fact]
         public void InterlockInfoWindowOpensWithItsIcon()
         {
             using (IL_Info form = new IL_Info())

@@ -58,14 +58,13 @@ namespace CLTS.Tests
                 TcpClient again = server.AcceptTcpClient();
                 Assert.NotNull(again);
                 Assert.NotNull(WaitFor(() => Common.bTcpStat ? "up" : null));
-                again.Close();
             }
             finally
             {
+                // The listener stays up, so the link stays connected and leaves Common.bTcpStat
+                // alone for the tests after this one.
                 EventTrans.transTcpHmi -= h;
                 EventTrans.transHmiTcp -= yard.HmiRecv;
-                yard.Stop();
-                server.Stop();
             }
         }
 
@@ -99,8 +98,6 @@ namespace CLTS.Tests
             {
                 EventTrans.transPlcCDHmi -= h;
                 EventTrans.transHmiPlcCD -= cd.HmiRecv;
-                cd.Stop();
-                plc.Stop();
             }
         }
     }

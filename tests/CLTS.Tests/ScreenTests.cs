@@ -346,6 +346,70 @@ namespace CLTS.Tests
         }
 
         [Fact]
+        public void RequestButtonsSendModeFaultAndJobRequests()
+        {
+            int mark = fx.Yard.Count;
+            Click("btn_REQ_ONOFFMODE");
+            Assert.Equal("DACR012", fx.Yard.Wait(t => t.StartsWith("YPSCR06"), mark).Substring(70, 7));
+            Click("btn_REQ_FAULT");
+            Assert.Equal("DACR01B0000", fx.Yard.Wait(t => t.StartsWith("YPSCR04"), mark).Substring(70, 11));
+            Click("btn_REQ_JOB");
+            Assert.NotNull(fx.Yard.Wait(t => t.StartsWith("YPSCR03") && t.Substring(70, 6) == "DACR01", mark));
+        }
+
+        [Fact]
+        public void CarStopButtonSendsItsCar()
+        {
+            int mark = fx.Yard.Count;
+            Click("btnNO2_BGY_STOP");
+            Assert.Equal("DACR01DATR02", fx.Yard.Wait(t => t.StartsWith("YPSCR09"), mark).Substring(70, 12));
+        }
+
+        [Fact]
+        public void OtherCranesJobsFillTwoSlots()
+        {
+            fx.Yard.Send(Sample("other_jobs.txt"));
+            Assert.True(Until(() => Text("lbl_OTHER_JOB_NO2") == "03"));
+            Assert.Equal("02", Text("lbl_OTHER_JOB_NO"));
+            Assert.Equal("DA0305", Text("lbl_OTHER_JOB_UP"));
+            Assert.Equal("DA0601", Text("lbl_OTHER_JOB_DOWN2"));
+        }
+
+        [Fact]
+        public void HeightResetSendsTheResetFrameAfterConfirming()
+        {
+            // The reset is offered while the height link is up.
+            Assert.True(Until(() => Back("btnDZLASER_INFO") == Color.LawnGreen));
+            int mark = fx.Dz.Count;
+            S.BeginInvoke((MethodInvoker)(() => ((Button)C("btnDZLASER_INFO")).PerformClick()));
+            Assert.True(Until(() => Ui(() =>
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+                if (box != null) box.DialogResult = DialogResult.Yes;
+                return box != null;
+            })));
+            Assert.NotNull(fx.Dz.Wait(f => f.Contains("0100030"), mark));
+        }
+
+        [Fact]
+        public void TestBoxMovesTheCraneAndJumpsToTheTarget()
+        {
+            PickUpOrder();
+            fx.Dx.Push = fx.Dy.Push = null;
+            Thread.Sleep(300);
+            int x = Common.intDX, y = Common.intDY;
+            MethodInfo key = typeof(HmiScreen).GetMethod("textBox1_KeyDown", BindingFlags.NonPublic | BindingFlags.Instance);
+            Ui(() => key.Invoke(S, new object[] { null, new KeyEventArgs(Keys.NumPad6) }));
+            Ui(() => key.Invoke(S, new object[] { null, new KeyEventArgs(Keys.NumPad2) }));
+            Assert.Equal(x + 500, Common.intDX);
+            Assert.Equal(y - 500, Common.intDY);
+            Ui(() => { C("textBox1").Text = "3"; ((Button)C("button1")).PerformClick(); return 0; });
+            Assert.Equal(12000, Common.intDX);
+            Assert.Equal(3000, Common.intDZ);
+            Move(12000, 12000);
+        }
+
+        [Fact]
         public void ExitClosesTheLinks()
         {
             Port[] ports = { fx.Yard, fx.Dx, fx.Dy, fx.Dz, fx.Plc, fx.Cd };
