@@ -55,26 +55,29 @@ namespace CLTS
 
         public void EventMsg(string code)
         {
-            string text = MsgText(code);
-            lock (lockLog)
-            {
-                Common.EventMsg3 = Common.EventMsg2;
-                Common.EventMsg2 = Common.EventMsg1;
-                Common.EventMsg1 = text;
-            }
-            Write("Event", "EVENT", text);
+            Write("Event", "EVENT", Shift(ref Common.EventMsg1, ref Common.EventMsg2, ref Common.EventMsg3, code));
         }
 
         public void AlarmMsg(string code)
         {
-            string text = MsgText(code);
+            Write("Alarm", "ALARM", Shift(ref Common.AlarmMsg1, ref Common.AlarmMsg2, ref Common.AlarmMsg3, code));
+        }
+
+        // The code's text becomes message 1; the older ones move to 2 and 3.
+        private static string Shift(ref string msg1, ref string msg2, ref string msg3, string code)
+        {
+            string text;
+            if (!msgTable.TryGetValue(code, out text))
+            {
+                text = code;
+            }
             lock (lockLog)
             {
-                Common.AlarmMsg3 = Common.AlarmMsg2;
-                Common.AlarmMsg2 = Common.AlarmMsg1;
-                Common.AlarmMsg1 = text;
+                msg3 = msg2;
+                msg2 = msg1;
+                msg1 = text;
             }
-            Write("Alarm", "ALARM", text);
+            return text;
         }
 
         /// <summary>
@@ -118,12 +121,6 @@ namespace CLTS
             {
                 LogErrorWrite("LOG", "로그 삭제 Exception Message[" + e.Message + "]");
             }
-        }
-
-        private static string MsgText(string code)
-        {
-            string text;
-            return msgTable.TryGetValue(code, out text) ? text : code;
         }
 
         private static void Write(string kind, string task, string msg)

@@ -173,6 +173,18 @@ namespace CLTS.Tests
         Color Back(string name) { return Ui(() => C(name).BackColor); }
         void Click(string name) { Ui(() => { ((Button)C(name)).PerformClick(); return 0; }); }
 
+        // The button asks for confirmation first: answer yes.
+        void ClickAndConfirm(string name)
+        {
+            S.BeginInvoke((MethodInvoker)(() => ((Button)C(name)).PerformClick()));
+            Assert.True(Until(() => Ui(() =>
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+                if (box != null) box.DialogResult = DialogResult.Yes;
+                return box != null;
+            })));
+        }
+
         void Move(int x, int y)
         {
             fx.Dx.Push = "DX-" + x.ToString("000000") + "   ";
@@ -258,14 +270,7 @@ namespace CLTS.Tests
         {
             Move(20000, 5000);
             int mark = fx.Yard.Count;
-            S.BeginInvoke((MethodInvoker)(() => ((Button)C("btn_IL_Sca")).PerformClick()));
-            // The button asks for confirmation first: answer yes.
-            Assert.True(Until(() => Ui(() =>
-            {
-                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
-                if (box != null) box.DialogResult = DialogResult.Yes;
-                return box != null;
-            })));
+            ClickAndConfirm("btn_IL_Sca");
             string il = fx.Yard.Wait(t => t.StartsWith("YPSCR09"), mark);
             Assert.NotNull(il);
             Assert.Equal("DACR01ABSB01L", il.Substring(70, 13));
@@ -381,13 +386,7 @@ namespace CLTS.Tests
             // The reset is offered while the height link is up.
             Assert.True(Until(() => Back("btnDZLASER_INFO") == Color.LawnGreen));
             int mark = fx.Dz.Count;
-            S.BeginInvoke((MethodInvoker)(() => ((Button)C("btnDZLASER_INFO")).PerformClick()));
-            Assert.True(Until(() => Ui(() =>
-            {
-                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
-                if (box != null) box.DialogResult = DialogResult.Yes;
-                return box != null;
-            })));
+            ClickAndConfirm("btnDZLASER_INFO");
             Assert.NotNull(fx.Dz.Wait(f => f.Contains("0100030"), mark));
         }
 
