@@ -1,5 +1,5 @@
 // Stand-in for the plant around the crane screen: the yard server, the laser gateway and the two
-// PLCs (hoist and anti-collision) of the sample crane, at the sample ports of design.md on
+// PLCs (hoist and anti-collision) of the sample crane, at the sample ports on
 // 127.0.0.1. Not the real equipment; it only speaks their formats so the screen can be run here.
 //   yard server 9001     prints every telegram it receives, sends the telegrams given by `send`
 //   laser gateway        9011 DX / 9012 DY push a reading every 200 ms; 9013 DZ answers each

@@ -1,4 +1,6 @@
 using System;
+using System.ComponentModel;
+using System.Drawing;
 using System.IO;
 using System.Text;
 using CLTS.Presentation;
@@ -60,7 +62,7 @@ namespace CLTS.Tests
         {
             using (IL_Info form = new IL_Info())
             {
-                Assert.NotNull(form.Icon);
+                Assert.IsType<Icon>(new ComponentResourceManager(typeof(IL_Info)).GetObject("$this.Icon"));
                 Assert.Equal("인터락 정보", form.Text);
             }
         }

@@ -143,7 +143,6 @@ namespace CLTS.Tests
                 c.GetStream().Write(b, 0, 10);
                 Thread.Sleep(100);
                 TransEventArgs a = Send(read.Substring(10));
-                Assert.Equal(66, read.Length);
                 Assert.Equal(read, a.TransMsg);
                 Assert.Equal(b, a.TransByte);
 

@@ -55,8 +55,7 @@ namespace CLTS.Tests
                 Assert.Equal(1, count);
 
                 c.Close();
-                TcpClient again = server.AcceptTcpClient();
-                Assert.NotNull(again);
+                server.AcceptTcpClient();
                 Assert.NotNull(WaitFor(() => Common.bTcpStat ? "up" : null));
             }
             finally

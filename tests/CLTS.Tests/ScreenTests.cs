@@ -15,7 +15,7 @@ using Xunit.Sdk;
 
 namespace CLTS.Tests
 {
-    // Loopback stand-in of one port of the sample crane (design.md): accepts the screen's link, keeps
+    // Loopback stand-in of one port of the sample crane (ports 9001-9031): accepts the screen's link, keeps
     // each request read by `read` and writes Answer's reply; Push, while set, is written every 100 ms.
     public class Port
     {
@@ -80,7 +80,7 @@ namespace CLTS.Tests
     }
 
     // One crane screen for the whole class, run as `mono CLTS.exe AES` runs it: its own STA thread and
-    // message loop, the sample crane of the plant database (.ci/run) and the stand-in ports of design.md.
+    // message loop, the sample crane of the plant database (.ci/run) and the stand-in ports 9001-9031.
     public class ScreenFixture : IDisposable
     {
         public Port Yard, Dx, Dy, Dz, Plc, Cd;
