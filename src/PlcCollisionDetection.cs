@@ -17,7 +17,7 @@ namespace CLTS
         private const string HEADER1 = "YPRCD";
         private const string HEADER2 = "YPSCD";
         private int intRcvSize;
-        private bool m_Connecting;
+        private int m_Connecting;
         private bool m_isRunning;
         private TcpClient m_Tcpc;
         private NetworkStream m_Stream;
@@ -81,7 +81,7 @@ namespace CLTS
                 this.strLogMsg = "PLC CD 소켓 종료!!";
                 this.log.LogWrite("PLC CD", this.strLogMsg);
                 Common.bCDPlcStat = false;
-                this.m_Connecting = false;
+                this.m_Connecting = 0;
                 this.log.AlarmMsg("2005");
             }
             catch (Exception exception)
@@ -99,9 +99,8 @@ namespace CLTS
 
         public void SocketConn()
         {
-            if (!this.m_Connecting)
+            if (Interlocked.CompareExchange(ref this.m_Connecting, 1, 0) == 0)
             {
-                this.m_Connecting = true;
                 while (true)
                 {
                     try
@@ -124,13 +123,32 @@ namespace CLTS
                         this.strLogMsg = "IP[" + this.m_ServerIP + "] PORT[" + this.m_ServerPort + "] 서버 접속 실패 Message[" + m.Message + "]";
                         this.log.LogErrorWrite("PLC CD", this.strLogMsg);
                         Common.bCDPlcStat = false;
+                        this.m_Tcpc?.Close();
                         Thread.Sleep(0x3e8);
                         continue;
                     }
                     break;
                 }
-                this.m_Connecting = false;
+                this.m_Connecting = 0;
             }
+        }
+
+        /// <summary>
+        /// Closes the link whose stream failed and connects again, unless that link was already
+        /// closed or replaced; the lock lets only one of the send and receive paths do it.
+        /// </summary>
+        private void Reconnect(NetworkStream stream)
+        {
+            lock (this)
+            {
+                if (stream != this.m_Stream)
+                {
+                    return;
+                }
+                this.SocketClose();
+            }
+            Thread.Sleep(100);
+            this.SocketConn();
         }
 
         public bool SocketSend(string sndMsg)
@@ -142,14 +160,15 @@ namespace CLTS
                 return false;
             }
             buffer.Initialize();
-            if (this.m_Stream == null)
+            NetworkStream stream = this.m_Stream;
+            if (stream == null)
             {
                 return false;
             }
             try
             {
                 buffer = Encoding.Default.GetBytes(sndMsg);
-                this.m_Stream.Write(buffer, 0, buffer.Length);
+                stream.Write(buffer, 0, buffer.Length);
                 string messageData = this.PlcSendLog(buffer.Length, sndMsg);
                 string[] strArray = new string[] { messageData + " SIZE[", buffer.Length.ToString().PadLeft(2), "] [", sndMsg, "]" };
                 this.strLogMsg = string.Concat(strArray);
@@ -160,9 +179,7 @@ namespace CLTS
             {
                 this.strLogMsg = "PLC CD 송신 Exception Message[" + exception3.Message.ToString() + "] StackTrace[" + exception3.StackTrace.ToString() + "]";
                 this.log.LogErrorWrite("PLC CD", this.strLogMsg);
-                this.SocketClose();
-                Thread.Sleep(100);
-                this.SocketConn();
+                this.Reconnect(stream);
                 return false;
             }
             return true;
@@ -170,20 +187,19 @@ namespace CLTS
 
         public void SocketRecv()
         {
+            NetworkStream stream = this.m_Stream;
             try
             {
                 while (this.m_Stream != null)
                 {
                     byte[] buffer = new byte[this.intRcvSize];
-                    int intReadLen = this.m_Stream.Read(buffer, 0, buffer.Length);
+                    int intReadLen = stream.Read(buffer, 0, buffer.Length);
                     if (intReadLen <= 0)
                     {
                         this.strLogMsg = "BYTE[" + intReadLen + "]";
                         this.log.LogPlcCDStatWrite("PLC CD", this.strLogMsg);
                         this.TcpRecvLog(intReadLen, "".PadRight(7));
-                        this.SocketClose();
-                        Thread.Sleep(100);
-                        this.SocketConn();
+                        this.Reconnect(stream);
                         return;
                     }
                     int i = 0;
@@ -196,9 +212,8 @@ namespace CLTS
                         }
                         i++;
                     }
-                    // Every space is removed after the NUL-to-space step, so NULs and real spaces
-                    // both vanish, and the text can be shorter than intReadLen.
-                    string readData = Encoding.Default.GetString(buffer, 0, intReadLen).Replace(" ", "");
+                    // NULs become spaces, so the text keeps intReadLen characters.
+                    string readData = Encoding.Default.GetString(buffer, 0, intReadLen);
                     string messageData = this.TcpRecvLog(intReadLen, readData);
                     string[] strArray = new string[] { messageData + " SIZE[", intReadLen.ToString().PadLeft(3), "] [", readData, "]" };
                     this.strLogMsg = string.Concat(strArray);
@@ -210,17 +225,13 @@ namespace CLTS
             {
                 this.strLogMsg = "PLC CD 수신 SocketException Message[" + exception.Message.ToString() + "] StackTrace[" + exception.StackTrace.ToString() + "]";
                 this.log.LogErrorWrite("PLC CD", this.strLogMsg);
-                this.SocketClose();
-                Thread.Sleep(100);
-                this.SocketConn();
+                this.Reconnect(stream);
             }
             catch (IOException e)
             {
                 this.strLogMsg = "PLC CD 수신 IOException Message[" + e.Message.ToString() + "] StackTrace[" + e.StackTrace.ToString() + "]";
                 this.log.LogErrorWrite("PLC CD", this.strLogMsg);
-                this.SocketClose();
-                Thread.Sleep(100);
-                this.SocketConn();
+                this.Reconnect(stream);
             }
             catch (Exception exception5)
             {
@@ -260,22 +271,30 @@ namespace CLTS
 
         public bool Stop()
         {
-            if (this.m_Stream != null)
+            lock (this)
             {
-                this.m_Stream.Close();
-                this.m_Stream = null;
-            }
-            if (this.m_Tcpc != null)
-            {
-                this.m_Tcpc.Close();
-                this.m_Tcpc = null;
+                if (this.m_Stream != null)
+                {
+                    this.m_Stream.Close();
+                    this.m_Stream = null;
+                }
+                if (this.m_Tcpc != null)
+                {
+                    this.m_Tcpc.Close();
+                    this.m_Tcpc = null;
+                }
             }
             if (this.m_Th != null)
             {
                 this.m_Th.Abort();
                 this.m_Th = null;
             }
-            return this.m_isRunning;
+            if (!this.m_isRunning)
+            {
+                return false;
+            }
+            this.m_isRunning = false;
+            return true;
         }
 
         public string TcpRecvLog(int intSize, string strMsg)
@@ -346,8 +365,8 @@ namespace CLTS
         }
 
         /// <summary>
-        /// Keeps one telegram of 24 bytes from the first YPRCD or YPSCD found, then clears the
-        /// whole buffer, dropping any bytes that came after it.
+        /// Keeps one telegram of 24 bytes from the first YPRCD or YPSCD found and passes its first
+        /// 12 characters on, then clears the whole buffer, dropping any bytes that came after it.
         /// </summary>
         public void RcvMsgEdit(int intReadSize, string strRcvMsg)
         {
@@ -389,8 +408,8 @@ namespace CLTS
                 intRemain = bytes.Length - index;
                 if (intRemain < 24)
                 {
-                    // An incomplete frame is kept and left to grow, but intRcvSize is not changed,
-                    // so the next read still requests 24 bytes.
+                    // An incomplete frame is kept, and the next read asks for the rest of it.
+                    this.intRcvSize = 24 - intRemain;
                     return;
                 }
                 intMsgLen = 24;
@@ -399,10 +418,8 @@ namespace CLTS
                     string str = "";
                     byte[] bytMsg = new byte[intMsgLen];
                     str = Encoding.Default.GetString(bytes, index, intMsgLen);
-                    // Keeps the text from YPRCD onward. If the frame began with YPSCD and has no
-                    // YPRCD, IndexOf returns -1 and Substring throws, which lands in the catch and
-                    // empties the buffer.
-                    str = str.Substring(str.IndexOf("YPRCD"), str.IndexOf("YPRCD") + 12);
+                    // Keeps the header and the seven flags.
+                    str = str.Substring(0, 12);
                     bytMsg = Encoding.Default.GetBytes(str);
                     string[] strArray = new string[] { this.TcpRecvLog(bytMsg.Length, str), " SIZE[", bytMsg.Length.ToString().PadLeft(2), "] [", str, "]" };
                     this.strLogMsg = string.Concat(strArray);

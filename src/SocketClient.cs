@@ -23,7 +23,7 @@ namespace CLTS
 		private Thread m_Th;
 		
 		private bool m_isRunning;
-		private bool m_Connecting;
+		private int m_Connecting;
 
 		private TcpClient m_Tcpc = null;
 		private NetworkStream m_Stream = null;
@@ -79,15 +79,19 @@ namespace CLTS
 
 		/// <summary>
 		/// Closes the stream before the client and aborts the connect thread. The return value only
-		/// reports whether Start had succeeded.
+		/// reports whether Start had succeeded; the running flag is cleared, so Start works again.
 		/// </summary>
 		public bool Stop()
 		{
-			if (m_Stream != null) { m_Stream.Close(); m_Stream = null; }
-			if (m_Tcpc != null) { m_Tcpc.Close(); m_Tcpc = null; }
+			lock (this)
+			{
+				if (m_Stream != null) { m_Stream.Close(); m_Stream = null; }
+				if (m_Tcpc != null) { m_Tcpc.Close(); m_Tcpc = null; }
+			}
 			if (m_Th != null) { m_Th.Abort(); m_Th = null; }
 
 			if (!m_isRunning) return false;
+			m_isRunning = false;
 
 			return true;
 		}
@@ -106,7 +110,7 @@ namespace CLTS
 				log.LogWrite(TASK, strLogMsg);
 				HmiSend(strLogMsg);
 				Common.bTcpStat = false;
-				m_Connecting = false;
+				m_Connecting = 0;
 
                 log.AlarmMsg("2005");
 			}
@@ -121,13 +125,12 @@ namespace CLTS
 
 		/// <summary>
 		/// Retries every 1000 ms until a connect succeeds, then starts a new receive thread and
-		/// returns. The m_Connecting guard makes overlapping calls return at once. Send and receive
-		/// error paths call this too, so they block until the link is back.
+		/// returns. The m_Connecting guard, taken atomically, makes overlapping calls return at once.
+		/// Send and receive error paths call this too, so they block until the link is back.
 		/// </summary>
 		public void SocketConn()
 		{
-			if(m_Connecting )  return ;
-			m_Connecting = true;
+			if (Interlocked.CompareExchange(ref m_Connecting, 1, 0) != 0) return;
 
 			while(true)
 			{
@@ -163,11 +166,28 @@ namespace CLTS
 					HmiSend(strLogMsg);
 
 					Common.bTcpStat = false;
+					m_Tcpc?.Close();
 					Thread.Sleep(1000);
 				}
 			}
 
-			m_Connecting = false;
+			m_Connecting = 0;
+		}
+
+		/// <summary>
+		/// Closes the link whose stream failed and connects again, unless that link was already
+		/// closed or replaced; the lock lets only one of the send and receive paths do it.
+		/// </summary>
+		private void Reconnect(NetworkStream stream)
+		{
+			lock (this)
+			{
+				if (stream != m_Stream) return;
+				SocketClose();
+			}
+			// Waits CONSTRCVSIZE (100) ms before reconnecting.
+			Thread.Sleep(CONSTRCVSIZE);
+			SocketConn();
 		}
 		
 		public bool SocketConn(int intFlag)
@@ -192,7 +212,8 @@ namespace CLTS
 
 			sndValue.Initialize();
 
-			if (m_Stream != null) 
+			NetworkStream stream = m_Stream;
+			if (stream != null) 
 			{
 				// Encoding.Default is the system ANSI code page, so the byte count can exceed
 				// sndMsg.Length. The log reports bytes.
@@ -200,7 +221,7 @@ namespace CLTS
 
 				try  
 				{
-					m_Stream.Write(sndValue, 0, sndValue.Length);
+					stream.Write(sndValue, 0, sndValue.Length);
 
 					string strMsgType = TcpSendLog(sndValue.Length, sndMsg);
 					
@@ -208,7 +229,7 @@ namespace CLTS
 					
 					// SRCRN01 position reports go to the interface log, and everything else goes
 					// to the general log.
-					if(sndMsg.Substring(0,7).Equals("SRCRN01"))
+					if(sndMsg.StartsWith("SRCRN01"))
 						log.LogTcpIFWrite(TASK, strLogMsg);
 					else
 						log.LogWrite(TASK, strLogMsg);
@@ -223,10 +244,7 @@ namespace CLTS
 					log.LogErrorWrite(TASK, strLogMsg);
 					HmiSend(strLogMsg);
 
-					SocketClose();
-					// Waits CONSTRCVSIZE (100) ms before reconnecting.
-					Thread.Sleep(CONSTRCVSIZE);
-					SocketConn();
+					Reconnect(stream);
 
 					return false;
 				}
@@ -237,16 +255,18 @@ namespace CLTS
 		/// <summary>
 		/// Each read asks for at most intRcvSize bytes. That starts at the 30-byte header size and
 		/// is later set by RcvMsgEdit. A read of 0 means the peer closed; this thread then ends,
-		/// and SocketConn starts a new one.
+		/// and SocketConn starts a new one, unless Stop, SocketClose or the send path already
+		/// closed this connection.
 		/// </summary>
 		public void SocketRecv()
 		{
+			NetworkStream stream = m_Stream;
 			try
 			{
 				while (m_Stream != null) 
 				{
 					byte[] rcvMessage = new byte[intRcvSize];
-					int intReadSize = m_Stream.Read(rcvMessage, 0, rcvMessage.Length);
+					int intReadSize = stream.Read(rcvMessage, 0, rcvMessage.Length);
 
 					if(intReadSize <= 0)
 					{
@@ -256,9 +276,7 @@ namespace CLTS
 
                         TcpRecvLog(intReadSize, "".PadRight(7));
 
-						SocketClose();
-						Thread.Sleep(CONSTRCVSIZE);
-						SocketConn();
+						Reconnect(stream);
 
 						return;
 					}
@@ -289,18 +307,14 @@ namespace CLTS
 				strLogMsg = "TCP수신 SocketException Message["+e.Message.ToString()+"] StackTrace["+e.StackTrace.ToString()+"]";
 				log.LogErrorWrite(TASK,strLogMsg);
 				HmiSend(strLogMsg);
-				SocketClose();
-				Thread.Sleep(CONSTRCVSIZE);
-				SocketConn();
+				Reconnect(stream);
 			}
 			catch(System.IO.IOException e)
 			{
 				strLogMsg = "TCP수신 IOException Message["+e.Message.ToString()+"] StackTrace["+e.StackTrace.ToString()+"]";
 				log.LogErrorWrite(TASK,strLogMsg);
 				HmiSend(strLogMsg);
-				SocketClose();
-				Thread.Sleep(CONSTRCVSIZE);
-				SocketConn();
+				Reconnect(stream);
 			}
 			catch(Exception e)
 			{
@@ -332,12 +346,11 @@ namespace CLTS
 
 			try
 			{
-				// A read shorter than requested drops everything buffered and restarts at a
-				// 30-byte request.
+				// A read shorter than requested is kept, and the next read asks for the rest.
 				if(intReadSize < intRcvSize)
 				{
-					strRcvBuf = "";
-					intRcvSize = 30;
+					strRcvBuf += strRcvMsg;
+					intRcvSize -= intReadSize;
 					return;
 				}
 
@@ -372,8 +385,8 @@ namespace CLTS
 
                 if (intBodyFirstLen < 30)
                 {
-                    strRcvBuf = "";
-                    intRcvSize = 30;
+                    // The header is not yet whole: keep it and read the rest of it.
+                    intRcvSize = 30 - intBodyFirstLen;
                     return;
                 }
 
@@ -382,7 +395,7 @@ namespace CLTS
                 intBodyLen = System.Convert.ToInt32(strHeadLen.Substring(26, 4));
 				intMsgLen = intBodyLen+30;
 
-				if(rcvByte.Length >= intMsgLen)
+				if(intBodyFirstLen >= intMsgLen)
 				{
 					string strSndMsg = "";
 					byte[] rcvBuf = new byte[intMsgLen];
@@ -404,7 +417,7 @@ namespace CLTS
 						HmiSend(strSndMsg, rcvBuf);
 					}
 
-					if(rcvByte.Length > intMsgLen)
+					if(intBodyFirstLen > intMsgLen)
 					{
 						// Bytes after this frame are kept as the start of the next buffer.
 						strRcvBuf = Encoding.Default.GetString(rcvByte, intHeadStart+intMsgLen, rcvByte.Length - intHeadStart - intMsgLen);
@@ -420,7 +433,7 @@ namespace CLTS
 				{
 					// The next read asks only for the missing part. For a 150-byte frame with 100
 					// bytes held, it asks for 50.
-					intRcvSize = intMsgLen-rcvByte.Length;
+					intRcvSize = intMsgLen-intBodyFirstLen;
 				}
 			}
 			catch(Exception e)

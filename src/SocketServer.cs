@@ -63,7 +63,7 @@ namespace CLTS
                 nReadSize = 3;
                 while (true)
                 {
-                    if (!Clientsocket.Connected)
+                    if (!socket.Connected || nReadSize == 0)
                     {
                         break;
                     }
@@ -86,7 +86,7 @@ namespace CLTS
                     {
                         buffer = Regex.Replace(buffer, @"\D", ""); // 12자리 중 숫자만 추출(ex DX-02332   -> 002332 ,(143CHA) DX-0= -Stop,DX-001865 -001865) 
                         buffer = (Convert.ToDouble(buffer) * 0.001).ToString();  // DX값    6자리로 표현 
-                        buffer = "DX=" + String.Format("{0:#,###.###}", buffer) + "m";
+                        buffer = "DX=" + String.Format("{0:#,###.###}", Convert.ToDouble(buffer)) + "m";
                         Console.WriteLine(buffer);
                     }
                 }
@@ -119,7 +119,7 @@ namespace CLTS
                 if (Clientsocket.Connected)
                 {
                     //Messages Socket Transmission Reset / 메세지 소켓 전송 바이트 초기화
-                    inBuffer = message.ToCharArray().Length;
+                    inBuffer = Encoding.Default.GetByteCount(message);
                     rcvMessage = Encoding.Default.GetBytes(message);
 
                     //Send the message to the Socket / 소켓에게 메세지 전송하기
@@ -160,7 +160,7 @@ namespace CLTS
                 try
                 {		
                  
-                    Clientsocket.Connect("172.29.72.51", 9007);
+                    Clientsocket.Connect(svrip, svrport);
                     new Thread(new ThreadStart(new SocketServer(Clientsocket).PortRecv)) { IsBackground = true, Name = "Server MSG" }.Start();
                     break;
                 }
@@ -182,6 +182,7 @@ namespace CLTS
             if (Clientsocket.Connected)
             {
                 Clientsocket.Close();
+                Clientsocket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
             }
 
             strRcvMsg = "ㅇㅇ테스트";

@@ -23,7 +23,7 @@ namespace CLTS
         /// RcvMsgEdit resizes it to what the current frame still lacks.
         /// </summary>
         private int intRcvSize;
-        private bool m_Connecting;
+        private int m_Connecting;
         private bool m_isRunning;
         private TcpClient m_Tcpc;
         private NetworkStream m_Stream;
@@ -94,7 +94,7 @@ namespace CLTS
                 this.log.LogWrite("TCP", this.strLogMsg);
                 this.HmiSend(this.strLogMsg);
                 Common.bTcpStat = false;
-                this.m_Connecting = false;
+                this.m_Connecting = 0;
                 this.m_isRunning = false;
                 this.log.AlarmMsg("2005");
             }
@@ -114,14 +114,13 @@ namespace CLTS
 
         /// <summary>
         /// Blocks until a connection succeeds, retrying once a second, and then starts a background
-        /// receive thread. The m_Connecting flag turns away a second caller while a loop is already
-        /// running, so the send and receive paths cannot both start one.
+        /// receive thread. The m_Connecting flag, taken atomically, turns away a second caller while
+        /// a loop is already running, so the send and receive paths cannot both start one.
         /// </summary>
         public void SocketConn()
         {
-            if (!this.m_Connecting)
+            if (Interlocked.CompareExchange(ref this.m_Connecting, 1, 0) == 0)
             {
-                this.m_Connecting = true;
                 while (true)
                 {
                     try
@@ -148,14 +147,33 @@ namespace CLTS
                         this.log.LogErrorWrite("TCP", this.strLogMsg);
                         this.HmiSend(this.strLogMsg);
                         Common.bTcpStat = false;
+                        this.m_Tcpc?.Close();
                         // 0x3e8 is 1000 ms between connect attempts.
                         Thread.Sleep(0x3e8);
                         continue;
                     }
                     break;
                 }
-                this.m_Connecting = false;
+                this.m_Connecting = 0;
             }
+        }
+
+        /// <summary>
+        /// Closes the link whose stream failed and connects again, unless that link was already
+        /// closed or replaced; the lock lets only one of the send and receive paths do it.
+        /// </summary>
+        private void Reconnect(NetworkStream stream)
+        {
+            lock (this)
+            {
+                if (stream != this.m_Stream)
+                {
+                    return;
+                }
+                this.SocketClose();
+            }
+            Thread.Sleep(100);
+            this.SocketConn();
         }
 
         /// <summary>
@@ -172,21 +190,20 @@ namespace CLTS
                 return false;
             }
             buffer.Initialize();
-            if (this.m_Stream == null)
+            NetworkStream stream = this.m_Stream;
+            if (stream == null)
             {
                 return false;
             }
             try
             {
                 buffer = Encoding.Default.GetBytes(sndMsg);
-                this.m_Stream.Write(buffer, 0, buffer.Length);
+                stream.Write(buffer, 0, buffer.Length);
                 string messageData = this.TcpSendLog(buffer.Length, sndMsg);
                 string[] strArray = new string[] { messageData + " SIZE[", buffer.Length.ToString().PadLeft(3), "] [", sndMsg, "]" };
                 this.strLogMsg = string.Concat(strArray);
-                // YPSCR07 telegrams go to a separate interface log instead of the general log. The
-                // Substring needs the message to be at least 7 characters; a shorter one throws
-                // and is treated like a send failure.
-                if (!sndMsg.Substring(0, 7).Equals("YPSCR07"))
+                // YPSCR07 telegrams go to a separate interface log instead of the general log.
+                if (!sndMsg.StartsWith("YPSCR07"))
                 {
                     this.log.LogWrite("TCP", this.strLogMsg);
                 }
@@ -201,9 +218,7 @@ namespace CLTS
                 this.strLogMsg = "TCP송신 Exception Message[" + exception3.Message.ToString() + "] StackTrace[" + exception3.StackTrace.ToString() + "]";
                 this.log.LogErrorWrite("TCP", this.strLogMsg);
                 this.HmiSend(this.strLogMsg);
-                this.SocketClose();
-                Thread.Sleep(100);
-                this.SocketConn();
+                this.Reconnect(stream);
                 return false;
             }
             return true;
@@ -213,10 +228,12 @@ namespace CLTS
         /// Receive loop run on its own thread for each connection. A read of 0 bytes means the peer
         /// closed, so the socket is closed and reconnected from this thread and the loop exits; a
         /// new thread takes over from the new connection. Socket and IO errors do the same, while
-        /// any other exception ends the thread with no reconnect.
+        /// any other exception ends the thread with no reconnect. A connection that Stop, SocketClose
+        /// or the send path already closed is not reconnected.
         /// </summary>
         public void SocketRecv()
         {
+            NetworkStream stream = this.m_Stream;
             try
             {
                 while (this.m_Stream != null)
@@ -224,15 +241,13 @@ namespace CLTS
                     // The read size comes from RcvMsgEdit, so every Read asks for at most the
                     // bytes still missing from the current frame.
                     byte[] buffer = new byte[this.intRcvSize];
-                    int intReadLen = this.m_Stream.Read(buffer, 0, buffer.Length);
+                    int intReadLen = stream.Read(buffer, 0, buffer.Length);
                     if (intReadLen <= 0)
                     {
                         this.strLogMsg = "BYTE[" + intReadLen + "]";
                         this.log.LogTcpIFWrite("TCP", this.strLogMsg);
                         this.TcpRecvLog(intReadLen, "".PadRight(7));
-                        this.SocketClose();
-                        Thread.Sleep(100);
-                        this.SocketConn();
+                        this.Reconnect(stream);
                         return;
                     }
                     int i = 0;
@@ -261,18 +276,14 @@ namespace CLTS
                 this.strLogMsg = "TCP수신 SocketException Message[" + exception.Message.ToString() + "] StackTrace[" + exception.StackTrace.ToString() + "]";
                 this.log.LogErrorWrite("TCP", this.strLogMsg);
                 this.HmiSend(this.strLogMsg);
-                this.SocketClose();
-                Thread.Sleep(100);
-                this.SocketConn();
+                this.Reconnect(stream);
             }
             catch (IOException e)
             {
                 this.strLogMsg = "TCP수신 IOException Message[" + e.Message.ToString() + "] StackTrace[" + e.StackTrace.ToString() + "]";
                 this.log.LogErrorWrite("TCP", this.strLogMsg);
                 this.HmiSend(this.strLogMsg);
-                this.SocketClose();
-                Thread.Sleep(100);
-                this.SocketConn();
+                this.Reconnect(stream);
             }
             catch (Exception exception5)
             {
@@ -318,27 +329,36 @@ namespace CLTS
 
         /// <summary>
         /// Closes the stream and client and aborts the connect thread. Receive threads are not
-        /// aborted here and end when their read fails. The return value is the running flag as it
-        /// stood, not whether the stop succeeded.
+        /// aborted here and end, without reconnecting, when their read fails. The return value is
+        /// the running flag as it stood, not whether the stop succeeded; it is cleared, so Start
+        /// can be called again.
         /// </summary>
         public bool Stop()
         {
-            if (this.m_Stream != null)
+            lock (this)
             {
-                this.m_Stream.Close();
-                this.m_Stream = null;
-            }
-            if (this.m_Tcpc != null)
-            {
-                this.m_Tcpc.Close();
-                this.m_Tcpc = null;
+                if (this.m_Stream != null)
+                {
+                    this.m_Stream.Close();
+                    this.m_Stream = null;
+                }
+                if (this.m_Tcpc != null)
+                {
+                    this.m_Tcpc.Close();
+                    this.m_Tcpc = null;
+                }
             }
             if (this.m_Th != null)
             {
                 this.m_Th.Abort();
                 this.m_Th = null;
             }
-            return this.m_isRunning;
+            if (!this.m_isRunning)
+            {
+                return false;
+            }
+            this.m_isRunning = false;
+            return true;
         }
 
         /// <summary>
@@ -458,8 +478,8 @@ namespace CLTS
         }
 
         /// <summary>
-        /// Frames telegrams out of strRcvBuf. A read shorter than the size requested discards the
-        /// buffer and starts again with a 30-byte header read.
+        /// Frames telegrams out of strRcvBuf. A read shorter than the size requested is kept, and
+        /// the next read asks for the rest of that size.
         /// </summary>
         public void RcvMsgEdit(int intReadSize, string strRcvMsg)
         {
@@ -472,8 +492,8 @@ namespace CLTS
             {
                 if (intReadSize < this.intRcvSize)
                 {
-                    this.strRcvBuf = "";
-                    this.intRcvSize = 30;
+                    this.strRcvBuf = this.strRcvBuf + strRcvMsg;
+                    this.intRcvSize = this.intRcvSize - intReadSize;
                 }
                 else
                 {
@@ -512,8 +532,8 @@ namespace CLTS
                     intRemain = bytes.Length - intStart;
                     if (intRemain < 30)
                     {
-                        this.strRcvBuf = "";
-                        this.intRcvSize = 30;
+                        // The header is not yet whole: keep it and read the rest of it.
+                        this.intRcvSize = 30 - intRemain;
                     }
                     else
                     {
@@ -523,7 +543,7 @@ namespace CLTS
                         // bytes.
                         intDataLen = Convert.ToInt32(messageData.Substring(0x1a, 4));
                         intMsgLen = intDataLen + 70;
-                        if (bytes.Length >= intMsgLen)
+                        if (intRemain >= intMsgLen)
                         {
                             string strMsg = "";
                             byte[] bytMsg = new byte[intMsgLen];
@@ -539,11 +559,11 @@ namespace CLTS
                                 this.log.LogWrite("TCP", this.strLogMsg);
                                 this.HmiSend(strMsg, bytMsg);
                             }
-                            if (bytes.Length > intMsgLen)
+                            if (intRemain > intMsgLen)
                             {
                                 // Bytes left after one telegram stay in the buffer, and the next
                                 // read asks only for that many. When the telegram is not yet
-                                // complete, line 489 asks for just the missing count.
+                                // complete, the else below asks for just the missing count.
                                 this.strRcvBuf = Encoding.Default.GetString(bytes, intStart + intMsgLen, bytes.Length - intStart - intMsgLen);
                                 this.intRcvSize = (bytes.Length - intStart) - intMsgLen;
                             }
@@ -555,7 +575,7 @@ namespace CLTS
                         }
                         else
                         {
-                            this.intRcvSize = intMsgLen - bytes.Length;
+                            this.intRcvSize = intMsgLen - intRemain;
                         }
                     }
                 }

@@ -2,7 +2,10 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Text;
+using System.Threading;
 using CLTS.Presentation;
 using Xunit;
 
@@ -98,6 +101,28 @@ namespace CLTS.Tests
                 client.RcvMsgEdit(30, head);
                 client.RcvMsgEdit(10, "DACR02ABCD");
                 Assert.Null(got);
+
+                // A short read is kept, and a header after two stray bytes still frames.
+                client.RcvMsgEdit(12, "xx" + head.Substring(0, 10));
+                client.RcvMsgEdit(18, head.Substring(10, 18));
+                client.RcvMsgEdit(2, head.Substring(28));
+                client.RcvMsgEdit(8, "DACR01AB");
+                client.RcvMsgEdit(2, "CD");
+                Assert.NotNull(got);
+                Assert.Equal(head + "DACR01ABCD", got.TransMsg);
+
+                // Stop ends the link with no reconnect, and Start opens it again.
+                TcpListener host = new TcpListener(IPAddress.Loopback, 0);
+                host.Start();
+                int port = ((IPEndPoint)host.LocalEndpoint).Port;
+                Assert.True(client.Start("127.0.0.1", port));
+                host.AcceptTcpClient();
+                Thread.Sleep(300);
+                Assert.True(client.Stop());
+                Thread.Sleep(1500);
+                Assert.False(host.Pending());
+                Assert.True(client.Start("127.0.0.1", port));
+                host.AcceptTcpClient();
             }
             finally
             {

@@ -54,9 +54,25 @@ namespace CLTS.Tests
                 Thread.Sleep(200);
                 Assert.Equal(1, count);
 
+                // Stop ends the link with no reconnect, and Start opens it again.
+                Assert.True(yard.Stop());
+                Thread.Sleep(1500);
+                Assert.False(server.Pending());
+                Assert.True(yard.Start("127.0.0.1", port));
+                c = server.AcceptTcpClient();
+
                 c.Close();
-                server.AcceptTcpClient();
+                TcpClient c2 = server.AcceptTcpClient();
                 Assert.NotNull(WaitFor(() => Common.bTcpStat ? "up" : null));
+
+                // Two stray bytes, then the telegram in two pieces: the pieces are joined.
+                got = null;
+                byte[] split = Encoding.ASCII.GetBytes("xx" + Header("YPSCS03", 11) + body);
+                c2.GetStream().Write(split, 0, 10);
+                Thread.Sleep(200);
+                c2.GetStream().Write(split, 10, split.Length - 10);
+                Assert.NotNull(WaitFor(() => got));
+                Assert.Equal(Encoding.ASCII.GetString(mine), got.TransMsg);
             }
             finally
             {
@@ -91,12 +107,77 @@ namespace CLTS.Tests
                 c.GetStream().Write(answer, 0, answer.Length);
                 Assert.NotNull(WaitFor(() => got));
                 Assert.StartsWith("YPRCD1010001", got.TransMsg);
+
+                // An answer padded with NULs keeps its 24 bytes and is passed on by itself.
+                got = null;
+                byte[] padded = new byte[24];
+                Encoding.ASCII.GetBytes("YPRCD0000000").CopyTo(padded, 0);
+                c.GetStream().Write(padded, 0, 24);
+                Assert.NotNull(WaitFor(() => got));
+                Assert.Equal("YPRCD0000000", got.TransMsg);
+
+                // A frame under the send header is passed on too.
+                got = null;
+                byte[] echo = Encoding.ASCII.GetBytes("YPSCD1100001000000000000");
+                c.GetStream().Write(echo, 0, echo.Length);
+                Assert.NotNull(WaitFor(() => got));
+                Assert.Equal("YPSCD1100001", got.TransMsg);
+
+                // Stop ends the link with no reconnect, and Start opens it again.
+                Assert.True(cd.Stop());
+                Thread.Sleep(1500);
+                Assert.False(plc.Pending());
+                Assert.True(cd.Start("127.0.0.1", port));
+                plc.AcceptTcpClient();
                 c.Close();
             }
             finally
             {
                 EventTrans.transPlcCDHmi -= h;
                 EventTrans.transHmiPlcCD -= cd.HmiRecv;
+            }
+        }
+    
+        [Fact]
+        public void SocketServerDialsTheGivenPortAndPassesWhatArrives()
+        {
+            TcpListener server = new TcpListener(IPAddress.Loopback, 0);
+            server.Start();
+            int port = ((IPEndPoint)server.LocalEndpoint).Port;
+            TransEventArgs got = null;
+            TransEventHandler h = a => { if (a.TransMsg.StartsWith("DX-")) got = a; };
+            EventTrans.transTcpHmi += h;
+            SocketServer link = new SocketServer();
+            try
+            {
+                link.SocketStart("127.0.0.1", port);
+                Socket c = server.AcceptSocket();
+                c.Send(Encoding.ASCII.GetBytes("DX-012000   "));
+                Assert.NotNull(WaitFor(() => got));
+                Assert.Equal("DX-012000   ", got.TransMsg);
+
+                // Every byte of a message whose text is not ASCII is sent.
+                byte[] sent = Encoding.Default.GetBytes("DX-거리");
+                link.SendMessage("DX-거리");
+                byte[] read = new byte[sent.Length];
+                c.ReceiveTimeout = 2000;
+                for (int n = 0; n < read.Length; )
+                {
+                    n += c.Receive(read, n, read.Length - n, SocketFlags.None);
+                }
+                Assert.Equal(sent, read);
+
+                // Closed, it dials again.
+                link.SocketClose();
+                Thread dial = new Thread(() => link.SocketStart("127.0.0.1", port)) { IsBackground = true };
+                dial.Start();
+                Assert.True(dial.Join(5000));
+                server.AcceptSocket();
+                link.SocketClose();
+            }
+            finally
+            {
+                EventTrans.transTcpHmi -= h;
             }
         }
     }
