@@ -462,7 +462,7 @@ namespace CLTS
 
 
         /// <summary>
-        /// Resets the scalar fields and the four numeric material arrays to "" or 0. Like TcEdit's
+        /// Resets the scalar fields and the material arrays to "" or 0. Like TcEdit's
         /// blank handling, this makes a cleared numeric value look the same as a value received as
         /// 0.
         /// </summary>
@@ -526,6 +526,7 @@ namespace CLTS
             // the other either leaves slots unreset or throws IndexOutOfRangeException.
             for (int i = 0; i < 10; i++)
             {
+                strMATL_NO[i] = "";
                 intMAT_WGT[i] = 0;
                 dblMAT_THK[i] = 0;
                 dblMAT_WTH[i] = 0;

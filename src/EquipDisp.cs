@@ -152,10 +152,8 @@ namespace CLTS
         #region 양중기 위치라인 이동
         /// <summary>
         /// Normal mode scales against the configured maxima. Approach mode maps an offset of ±10000
-        /// around 10000 onto the panel. Both terms are integer-divided by the panel width first,
-        /// giving coarse steps. For example, at width 840 the maximum is 23, and intCurX 5000
-        /// becomes 5, then 173 px before direction is applied. A panel wider than 20000 divides by
-        /// zero inside GetXLocation, which then returns 20.
+        /// around 10000 onto the panel. For example, at width 840 intCurX 5000 gives 5000 of
+        /// 20000, 200 px before direction is applied.
         /// </summary>
         public void CraneMove(int intCurX, int intCurY, bool bVisible)
         {
@@ -175,7 +173,7 @@ namespace CLTS
             }
             else
             {
-                intX = GetXLocation(Common.strCabinDir, intScreenXMax, ((10000 - intCurX) / (intScreenXMax)), (20000 / (intScreenXMax)));
+                intX = GetXLocation(Common.strCabinDir, intScreenXMax, 10000 - intCurX, 20000);
                 //가로,세로선 
                 lblCrHor.Size = new System.Drawing.Size(panel.Width, 5);
                 lblCrVer.Size = new System.Drawing.Size(5, panel.Height);
@@ -260,7 +258,7 @@ namespace CLTS
             this.lblCrRight.BackColor = System.Drawing.Color.Lime;
             this.lblCrRight.Location = new System.Drawing.Point(intXPosi + 20, 2);
             this.lblCrRight.Name = "lblRight";
-            this.lblCrRight.Size = new System.Drawing.Size(2, this.panel.Height - 4);
+            this.lblCrRight.Size = new System.Drawing.Size(2, this.panel.Height - 22);
             this.lblCrRight.TabIndex = 4;
             #endregion
 
@@ -497,7 +495,7 @@ namespace CLTS
             int intX2 = GetXLocation(Common.strCabinDir, intScreenXMax, intX, Common.intMaxDX);
             int intY2 = GetYLocation(Common.strCabinDir, intScreenYMax, intY, Common.intMaxDY);
 
-            lblTarget.Location  = new Point(intX2 - 60, intY2 - 30);
+            lblTarget.Location  = new Point(intX2 - 5, intY2 - 5);
             lblProduct.Location = new Point(intX2 - 30, intY2 - 15);
             lblProduct.Image = null;
         }

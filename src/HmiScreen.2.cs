@@ -349,15 +349,15 @@ namespace CLTS
                                 if (zone_index != -1)
                                     intILBool[zone_index] = 1; // 설비 on
                                 // The send id is cleared first. It is set only when a work order
-                                // is actually sent to the hoist PLC, so PlcRecv checks the reply
-                                // against the order just sent.
+                                // is sent to the hoist PLC, just before the send, so PlcRecv checks
+                                // the reply against the order just sent.
                                 m_Str_Old_Plc_Send_Id = "";    //최종보낸 id변수초기화
                                 if (initIn.GW_HEIGHT_PLC == "1")
                                 {
                                     Plc.TcClear();
                                     TcSndPlcTcEdit();
-                                    PlcSend(Plc.TcEdit());
                                     m_Str_Old_Plc_Send_Id = "PLC_ORDER_WREQ";
+                                    PlcSend(Plc.TcEdit());
                                 }
                                 break;
                             case "2":

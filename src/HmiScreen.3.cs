@@ -358,9 +358,10 @@ namespace CLTS
                 // 작업지시내 적용 플레이트 두께 추가 2010.10.13
                 //===========================================================
                 double tempThk = 0.0;
-                // The listed thicknesses are summed until an entry reads " ".
+                // The thicknesses of the sheets of the order are summed, stopping early at an entry
+                // that reads " ".
                 int nSHT = jisi.intCR_INDI_T_SHT;
-                for (int i = 0; i <= nSHT; i++)
+                for (int i = 0; i < nSHT; i++)
                 {
                     if (jisi.strMATL_NO[i].Substring(0) == " ")
                         break;
@@ -391,7 +392,6 @@ namespace CLTS
                 else
                     lbl_CARJOB_INFO_NUM.Text = jisi.strCAR_NO;
 
-                lbl_CARJOB_INFO_NUM.Text = jisi.strCAR_NO;
                 lbl_CARJOB_JISI_DATA.Text = jisi.intCAR_ORD_SHT.ToString();
                 lbl_CARJOB_INFO_TERM.Text = jisi.intCAR_REM_SHT.ToString();
                 //============================================================

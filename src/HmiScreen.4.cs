@@ -86,8 +86,8 @@ namespace CLTS
                             return;
                         }
                         PutTcEdit(bAutoFlag);
-                        // A failed set-down send is only logged. The colour update, the event
-                        // message and the put clear still run afterwards.
+                        // A failed set-down send is logged and ends here, as a failed pick-up send
+                        // does, so the put record and the tong command stay as they were.
                         try
                         {
                             string PickPutSend = put.TcEdit();
@@ -98,6 +98,7 @@ namespace CLTS
                             MessageBox.Show("권하실적에러");
                             strLogMsg = "권하실적()메서드 Exception Message[" + error.Message.ToString() + "] ";
                             log.LogErrorWrite(TASK, strLogMsg);
+                            return;
                         }
                         Set_LogicAddress_Color();   // 물류위치 색갈 설정
                         log.EventMsg("1006");
@@ -105,7 +106,7 @@ namespace CLTS
                         put.TcClear();
                         msgSet(CLTS.Common.EventMsg1, "L");
                         // 99999 marks the crane tong command as reset after every set-down
-                        // attempt, whether or not the send succeeded.
+                        // report sent.
                         intTongOnOffDz = 99999;     //크레인 TOG가지령전송 초기화
 
                     }
@@ -148,12 +149,12 @@ namespace CLTS
                     string LSgw11621 = "YPSCT02".PadRight(60);              // PLC send header
 
                     LSgw11621 = "500000FF03FF00001C001014010000D*00036000010002";
+                    // The id is set before PlcSend, so the reply finds it. PlcSend itself may still
+                    // drop the message when GW_HEIGHT_PLC is not "1".
+                    m_Str_Old_Plc_Send_Id = "PLC_MODE_WREQ";
                     PlcSend(LSgw11621);
                     log.EventMsg("1019");
                     msgSet(CLTS.Common.EventMsg1, "L");
-                    // The id is set only after PlcSend is called. PlcSend itself may still drop
-                    // the message when GW_HEIGHT_PLC is not "1".
-                    m_Str_Old_Plc_Send_Id = "PLC_MODE_WREQ";
 
                     break;
                 case "7": // 유압펌프 OFF
@@ -164,10 +165,10 @@ namespace CLTS
                     string LSgw11630 = "YPSCT03".PadRight(60);              // PLC send header
 
                     LSgw11630 = "500000FF03FF00001C001014010000D*00036000010001";
+                    m_Str_Old_Plc_Send_Id = "PLC_MODE_WREQ";
                     PlcSend(LSgw11630);
                     log.EventMsg("1020");
                     msgSet(CLTS.Common.EventMsg1, "L");
-                    m_Str_Old_Plc_Send_Id = "PLC_MODE_WREQ";
 
                     break;
                 case "8":   // 파일러 인터락

@@ -352,7 +352,7 @@ namespace CLTS
                 GySs.Start(strGateWayIP, intDyPort);
             }
 
-            if (Common.bDzStat)
+            if (!Common.bDzStat)
             {
                 GzSs.SocketClose();
                 Thread.Sleep(100);
@@ -372,7 +372,7 @@ namespace CLTS
 
         #region 작업상태 색상 표시
         /// <summary>
-        /// "down" highlights the down label but leaves the up label's color as it was.
+        /// "up" highlights the up label and "down" the down label; the other one turns white.
         /// </summary>
         private void Set_LogicAddress_Color()
         {
@@ -385,6 +385,7 @@ namespace CLTS
                 }
                 else if (Common.strJobState == "down")
                 {
+                    lbl_NOW_JOB_UP.BackColor   = Color.White;
                     lbl_NOW_JOB_DOWN.BackColor = Color.Yellow;
                 }
                 else
@@ -677,17 +678,18 @@ namespace CLTS
 
         #region 타마워 PLC 값 요구
         /// <summary>
-        /// The tag is cleared first, so it is "PLC_RREQ" only on a tick that actually sent the
-        /// request. While the PLC link is down it stays empty.
+        /// The tag is cleared first, so it is "PLC_RREQ" only on a tick that sends the request; it
+        /// is set before the send, so the reply always finds it. While the PLC link is down it
+        /// stays empty.
         /// </summary>
         private void timer4_Tick(object sender, EventArgs e)
         {
             m_Str_Old_Plc_Send_Id = "";
             if(Common.bSbPlcStat)
             {
-                PlcSend("500000FF03FF000018001004010000D*000300000B");
-
                 m_Str_Old_Plc_Send_Id = "PLC_RREQ";
+
+                PlcSend("500000FF03FF000018001004010000D*000300000B");
             }
         }
         #endregion

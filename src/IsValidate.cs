@@ -216,17 +216,17 @@ namespace CLTS
 
         /// <summary>
         /// When strVal has at least intLen characters, the first intLen are dropped and the rest is
-        /// converted.
+        /// converted; text that is empty or not a number gives 0.
         /// </summary>
         public int StrToInt(string strVal, int intLen)
         {
             if (strVal.Length < intLen)
             {
-                return Convert.ToInt32(IsNumericNull(strVal));
+                return IsIntegerFormat(IsNumericNull(strVal), 0);
             }
             else
             {
-                return Convert.ToInt32(IsNumericNull(strVal.Substring(intLen)));
+                return IsIntegerFormat(IsNumericNull(strVal.Substring(intLen)), 0);
             }
         }
 

@@ -32,6 +32,8 @@ namespace CLTS
 			{
 				mutex.ReleaseMutex();
 				Application.Run(new HmiScreen());
+				// The mutex is kept alive while the screen runs, so no collection closes it.
+				GC.KeepAlive(mutex);
 				return;
 			}
 

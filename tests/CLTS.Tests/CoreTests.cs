@@ -78,6 +78,8 @@ namespace CLTS.Tests
             Assert.Equal(12.5, v.IsDoubleFormat("12.5"));
             Assert.Equal(7, v.IsIntegerFormat("abc", 7));
             Assert.Equal(345, v.StrToInt("DX00345", 2));
+            Assert.Equal(0, v.StrToInt("DX", 2));
+            Assert.Equal(12, v.StrToInt("DX12.4", 2));
             Assert.True(v.IsBooleanValidate("yes", true));
         }
 

@@ -226,6 +226,18 @@ namespace CLTS.Tests
             Assert.Equal("", Text("lbl_SLAB_NO4"));
             // The job data goes to the hoist PLC, D350 on.
             Assert.NotNull(fx.Plc.Wait(r => r.Contains("1401") && r.Contains("D*000350"), plc));
+
+            // Near the target the crosshair shows the gap: -3439 of ±10000 on the 800 px map.
+            Move(15439, 12000);
+            Assert.True(Until(() => Ui(() => C("pnlCrane").Controls["lblCrVer"].Left) == 557));
+
+            // A fourth material past the three sheets is neither listed nor added to the plate
+            // thickness, 250 + 250 + 230 - 230 / 2.
+            string order = Sample("pickup.txt").Replace("SL24051401", "SL24051411");
+            fx.Yard.Send(order.Substring(0, 395) + "SL2405140400025100000180000009500" + order.Substring(428));
+            Assert.True(Until(() => Text("lbl_SLAB_NO1") == "SL24051411"));
+            Assert.Equal("615.000", Text("lbl_NOW_JOB_THK"));
+            Assert.Equal("", Text("lbl_SLAB_NO4"));
         }
 
         [Fact]
@@ -254,6 +266,7 @@ namespace CLTS.Tests
             Assert.Equal("down", Common.strJobState);
             Assert.Equal("28.00", Text("lbl_CRANE_LOCATION_TARGET_DX"));
             Assert.Equal(Color.Yellow, Back("lbl_NOW_JOB_DOWN"));
+            Assert.Equal(Color.White, Back("lbl_NOW_JOB_UP"));
         }
 
         [Fact]
