@@ -125,6 +125,9 @@ namespace CLTS.Tests
                 Assert.False(host.Pending());
                 Assert.True(client.Start("127.0.0.1", port));
                 host.AcceptTcpClient();
+                // A message shorter than a header is sent like any other.
+                Thread.Sleep(300);
+                Assert.True(client.SocketSend("ABC"));
             }
             finally
             {

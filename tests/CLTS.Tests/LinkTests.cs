@@ -60,6 +60,9 @@ namespace CLTS.Tests
                 Assert.False(server.Pending());
                 Assert.True(yard.Start("127.0.0.1", port));
                 c = server.AcceptTcpClient();
+                // A message shorter than a header is sent like any other.
+                Thread.Sleep(300);
+                Assert.True(yard.SocketSend("ABC"));
 
                 c.Close();
                 TcpClient c2 = server.AcceptTcpClient();
