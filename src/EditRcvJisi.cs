@@ -454,7 +454,7 @@ namespace CLTS
             {
                 // Only the exception message and stack trace are logged. The caller is not told
                 // that the decode failed, because the method returns normally either way.
-                strLogMsg = "작업지시 편집 Exception Message[" + e.Message.ToString() + "] StackTrace[" + e.StackTrace.ToString() + "]";
+                strLogMsg = "작업지시 편집 Exception Message[" + e.Message + "] StackTrace[" + e.StackTrace + "]";
                 log.LogErrorWrite(TASK, strLogMsg);
             }
         } //end  TcEdit

@@ -49,7 +49,7 @@ namespace CLTS
             }
             catch(Exception ex)
             {
-                string strMsg = "GetXLocation()메서드 Exception Message[" + ex.Message.ToString() + "] ";
+                string strMsg = "GetXLocation()메서드 Exception Message[" + ex.Message + "] ";
                 log.LogErrorWrite(TASK, strMsg);
             }
 

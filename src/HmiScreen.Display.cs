@@ -242,7 +242,7 @@ namespace CLTS
             }
             catch (Exception e)
             {
-                strLogMsg = "초기정보설정 표시 Exception Message[" + e.Message.ToString() + "] StackTrace[" + e.StackTrace.ToString() + "]";
+                strLogMsg = "초기정보설정 표시 Exception Message[" + e.Message + "] StackTrace[" + e.StackTrace + "]";
                 this.log.LogErrorWrite(TASK, strLogMsg);
             }
         }
@@ -433,7 +433,7 @@ namespace CLTS
             }
             catch (Exception e)
             {
-                strLogMsg = "작업지시 표시 Exception Message[" + e.Message.ToString() + "] StackTrace[" + e.StackTrace.ToString() + "]";
+                strLogMsg = "작업지시 표시 Exception Message[" + e.Message + "] StackTrace[" + e.StackTrace + "]";
                 this.log.LogErrorWrite(TASK, strLogMsg);
             }
         }
@@ -621,7 +621,7 @@ namespace CLTS
             }
             catch (Exception e)
             {
-                strLogMsg = "파일러 설비상태 표시 Exception Message[" + e.Message.ToString() + "] StackTrace[" + e.StackTrace.ToString() + "]";
+                strLogMsg = "파일러 설비상태 표시 Exception Message[" + e.Message + "] StackTrace[" + e.StackTrace + "]";
                 this.log.LogErrorWrite(TASK, strLogMsg);            }
         }
 
@@ -698,7 +698,7 @@ namespace CLTS
             }
             catch (Exception e)
             {
-                strLogMsg = "디파일러 설비상태 표시 Exception Message[" + e.Message.ToString() + "] StackTrace[" + e.StackTrace.ToString() + "]";
+                strLogMsg = "디파일러 설비상태 표시 Exception Message[" + e.Message + "] StackTrace[" + e.StackTrace + "]";
                 this.log.LogErrorWrite(TASK, strLogMsg);
             }
         }

@@ -385,7 +385,7 @@ namespace CLTS
             }
             catch (Exception ex)
             {
-                strLogMsg = "NivigatorDisp()메서드 Exception Message[" + ex.Message.ToString() + "] ";
+                strLogMsg = "NivigatorDisp()메서드 Exception Message[" + ex.Message + "] ";
                 log.LogErrorWrite(TASK, strLogMsg);
             }
         }
@@ -409,7 +409,7 @@ namespace CLTS
             }
             catch(Exception ex)
             {
-                strLogMsg = "TongHeight()메서드 Exception Message[" + ex.Message.ToString() + "] ";
+                strLogMsg = "TongHeight()메서드 Exception Message[" + ex.Message + "] ";
                 log.LogErrorWrite(TASK, strLogMsg);
             }
             return tongHeightSet;

@@ -215,7 +215,7 @@ namespace CLTS
             catch (Exception ex)
             {
                     strLogMsg =
-                     "메인 폼 로드()메서드 Exception Message[" + ex.Message.ToString() + "] ";
+                     "메인 폼 로드()메서드 Exception Message[" + ex.Message + "] ";
                     log.LogErrorWrite(TASK, strLogMsg);
             }
         }
@@ -271,7 +271,7 @@ namespace CLTS
             catch (Exception ex)
             {
                 strLogMsg =
-                    "메인 폼 종료()메서드 Exception Message[" + ex.Message.ToString() + "] ";
+                    "메인 폼 종료()메서드 Exception Message[" + ex.Message + "] ";
                 log.LogErrorWrite(TASK, strLogMsg);
             }
         }
@@ -692,8 +692,8 @@ namespace CLTS
             catch (Exception ex)
             {
                 strLogMsg =
-                    "화면수신이벤트 Exception Message[" + ex.Message.ToString() +
-                    "] StackTrace[" + ex.StackTrace.ToString() + "]";
+                    "화면수신이벤트 Exception Message[" + ex.Message +
+                    "] StackTrace[" + ex.StackTrace + "]";
                 log.LogErrorWrite(TASK, strLogMsg);
             }
         }
@@ -808,8 +808,8 @@ namespace CLTS
             catch (Exception ex)
             {
                 strLogMsg =
-                    "PLC 화면수신이벤트 Exception Message[" + ex.Message.ToString() +
-                    "] StackTrace[" + ex.StackTrace.ToString() + "]";
+                    "PLC 화면수신이벤트 Exception Message[" + ex.Message +
+                    "] StackTrace[" + ex.StackTrace + "]";
                 log.LogErrorWrite(TASK, strLogMsg);
             }
         }
@@ -912,8 +912,8 @@ namespace CLTS
             catch (Exception ex)
             {
                 strLogMsg =
-                    "PLC CD 화면수신이벤트 Exception Message[" + ex.Message.ToString() +
-                    "] StackTrace[" + ex.StackTrace.ToString() + "]";
+                    "PLC CD 화면수신이벤트 Exception Message[" + ex.Message +
+                    "] StackTrace[" + ex.StackTrace + "]";
                 log.LogErrorWrite(TASK, strLogMsg);
             }
         }

@@ -60,7 +60,7 @@ namespace CLTS
                         catch (System.Exception error)
                         {
                             MessageBox.Show("권상실적에러");
-                            strLogMsg = "권상실적()메서드 Exception Message[" + error.Message.ToString() + "] ";
+                            strLogMsg = "권상실적()메서드 Exception Message[" + error.Message + "] ";
                             log.LogErrorWrite(TASK, strLogMsg);
                             return;
                         }
@@ -96,7 +96,7 @@ namespace CLTS
                         catch (System.Exception error) 
                         {
                             MessageBox.Show("권하실적에러");
-                            strLogMsg = "권하실적()메서드 Exception Message[" + error.Message.ToString() + "] ";
+                            strLogMsg = "권하실적()메서드 Exception Message[" + error.Message + "] ";
                             log.LogErrorWrite(TASK, strLogMsg);
                             return;
                         }
