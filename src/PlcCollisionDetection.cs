@@ -13,7 +13,7 @@ namespace CLTS
     /// </summary>
     public class PlcCollisionDetection : IChatPeer
     {
-        private const int CONSTRCVSIZE = 100;
+        private const int CONSTRECONNWAIT = 100;
         private const string HEADER1 = "YPRCD";
         private const string HEADER2 = "YPSCD";
         private int intRcvSize;
@@ -45,8 +45,7 @@ namespace CLTS
 
         public void HmiRecv(TransEventArgs args)
         {
-            string transMsg = args.TransMsg;
-            this.SocketSend(transMsg);
+            this.SocketSend(args.TransMsg);
         }
 
         public void HmiSend(string strMsg, byte[] bytMsg)
@@ -79,15 +78,15 @@ namespace CLTS
                     this.m_Stream = null;
                 }
                 this.strLogMsg = "PLC CD 소켓 종료!!";
-                this.log.LogWrite("PLC CD", this.strLogMsg);
+                this.log.LogWrite(TASK, this.strLogMsg);
                 Common.bCDPlcStat = false;
                 this.m_Connecting = 0;
                 this.log.AlarmMsg("2005");
             }
             catch (Exception exception)
             {
-                this.strLogMsg = "PLC CD 통신 Socket 종료 Exception Message[" + exception.Message.ToString() + "] StackTrace[" + exception.StackTrace.ToString() + "]";
-                this.log.LogErrorWrite("PLC CD", this.strLogMsg);
+                this.strLogMsg = "PLC CD 통신 Socket 종료 Exception Message[" + exception.Message + "] StackTrace[" + exception.StackTrace + "]";
+                this.log.LogErrorWrite(TASK, this.strLogMsg);
             }
             return true;
         }
@@ -108,23 +107,23 @@ namespace CLTS
                         this.m_Tcpc = new TcpClient();
                         this.iep = new IPEndPoint(IPAddress.Parse(this.m_ServerIP), this.m_ServerPort);
                         this.m_Tcpc.Connect(this.iep);
-                        this.m_Tcpc.SendTimeout = 0x1388;
+                        this.m_Tcpc.SendTimeout = 5000;
                         this.m_Stream = this.m_Tcpc.GetStream();
                         this.strLogMsg = "IP[" + this.m_ServerIP + "] PORT[" + this.m_ServerPort + "] 서버 접속 성공";
-                        this.log.LogWrite("PLC CD", this.strLogMsg);
+                        this.log.LogWrite(TASK, this.strLogMsg);
                         this.log.AlarmMsg("2016");
                         Common.bCDPlcStat = true;
                         Thread thread = new Thread(new ThreadStart(this.SocketRecv));
                         thread.IsBackground = true;
                         thread.Start();
                     }
-                    catch (Exception m)
+                    catch (Exception e)
                     {
-                        this.strLogMsg = "IP[" + this.m_ServerIP + "] PORT[" + this.m_ServerPort + "] 서버 접속 실패 Message[" + m.Message + "]";
-                        this.log.LogErrorWrite("PLC CD", this.strLogMsg);
+                        this.strLogMsg = "IP[" + this.m_ServerIP + "] PORT[" + this.m_ServerPort + "] 서버 접속 실패 Message[" + e.Message + "]";
+                        this.log.LogErrorWrite(TASK, this.strLogMsg);
                         Common.bCDPlcStat = false;
                         this.m_Tcpc?.Close();
-                        Thread.Sleep(0x3e8);
+                        Thread.Sleep(1000);
                         continue;
                     }
                     break;
@@ -147,14 +146,13 @@ namespace CLTS
                 }
                 this.SocketClose();
             }
-            Thread.Sleep(100);
+            Thread.Sleep(CONSTRECONNWAIT);
             this.SocketConn();
         }
 
         public bool SocketSend(string sndMsg)
         {
-            int starIndex = sndMsg.Length;
-            byte[] buffer = new byte[starIndex];
+            byte[] buffer = new byte[sndMsg.Length];
             if (!Common.bCDPlcStat)
             {
                 return false;
@@ -169,16 +167,15 @@ namespace CLTS
             {
                 buffer = Encoding.Default.GetBytes(sndMsg);
                 stream.Write(buffer, 0, buffer.Length);
-                string messageData = this.PlcSendLog(buffer.Length, sndMsg);
-                string[] strArray = new string[] { messageData + " SIZE[", buffer.Length.ToString().PadLeft(2), "] [", sndMsg, "]" };
-                this.strLogMsg = string.Concat(strArray);
-                this.log.LogPlcCDStatWrite("PLC CD", this.strLogMsg + this.log.PlcCDMsgCode(sndMsg));
+                string strMsgType = this.PlcSendLog(buffer.Length, sndMsg);
+                this.strLogMsg = strMsgType + " SIZE[" + buffer.Length.ToString().PadLeft(2) + "] [" + sndMsg + "]";
+                this.log.LogPlcCDStatWrite(TASK, this.strLogMsg + this.log.PlcCDMsgCode(sndMsg));
                 this.LogSend(this.strLogMsg);
             }
-            catch (Exception exception3)
+            catch (Exception e)
             {
-                this.strLogMsg = "PLC CD 송신 Exception Message[" + exception3.Message.ToString() + "] StackTrace[" + exception3.StackTrace.ToString() + "]";
-                this.log.LogErrorWrite("PLC CD", this.strLogMsg);
+                this.strLogMsg = "PLC CD 송신 Exception Message[" + e.Message + "] StackTrace[" + e.StackTrace + "]";
+                this.log.LogErrorWrite(TASK, this.strLogMsg);
                 this.Reconnect(stream);
                 return false;
             }
@@ -197,8 +194,8 @@ namespace CLTS
                     if (intReadLen <= 0)
                     {
                         this.strLogMsg = "BYTE[" + intReadLen + "]";
-                        this.log.LogPlcCDStatWrite("PLC CD", this.strLogMsg);
-                        this.TcpRecvLog(intReadLen, "".PadRight(7));
+                        this.log.LogPlcCDStatWrite(TASK, this.strLogMsg);
+                        this.PlcRecvLog(intReadLen, "".PadRight(7));
                         this.Reconnect(stream);
                         return;
                     }
@@ -214,40 +211,39 @@ namespace CLTS
                     }
                     // NULs become spaces, so the text keeps intReadLen characters.
                     string readData = Encoding.Default.GetString(buffer, 0, intReadLen);
-                    string messageData = this.TcpRecvLog(intReadLen, readData);
-                    string[] strArray = new string[] { messageData + " SIZE[", intReadLen.ToString().PadLeft(3), "] [", readData, "]" };
-                    this.strLogMsg = string.Concat(strArray);
+                    string strMsgType = this.PlcRecvLog(intReadLen, readData);
+                    this.strLogMsg = strMsgType + " SIZE[" + intReadLen.ToString().PadLeft(3) + "] [" + readData + "]";
                     this.LogSend(this.strLogMsg);
                     this.RcvMsgEdit(intReadLen, readData);
                 }
             }
             catch (SocketException exception)
             {
-                this.strLogMsg = "PLC CD 수신 SocketException Message[" + exception.Message.ToString() + "] StackTrace[" + exception.StackTrace.ToString() + "]";
-                this.log.LogErrorWrite("PLC CD", this.strLogMsg);
+                this.strLogMsg = "PLC CD 수신 SocketException Message[" + exception.Message + "] StackTrace[" + exception.StackTrace + "]";
+                this.log.LogErrorWrite(TASK, this.strLogMsg);
                 this.Reconnect(stream);
             }
             catch (IOException e)
             {
-                this.strLogMsg = "PLC CD 수신 IOException Message[" + e.Message.ToString() + "] StackTrace[" + e.StackTrace.ToString() + "]";
-                this.log.LogErrorWrite("PLC CD", this.strLogMsg);
+                this.strLogMsg = "PLC CD 수신 IOException Message[" + e.Message + "] StackTrace[" + e.StackTrace + "]";
+                this.log.LogErrorWrite(TASK, this.strLogMsg);
                 this.Reconnect(stream);
             }
-            catch (Exception exception5)
+            catch (Exception e)
             {
-                this.strLogMsg = "PLC CD수신 Exception Message[" + exception5.Message.ToString() + "] StackTrace[" + exception5.StackTrace.ToString() + "]";
-                this.log.LogErrorWrite("PLC CD", this.strLogMsg);
+                this.strLogMsg = "PLC CD수신 Exception Message[" + e.Message + "] StackTrace[" + e.StackTrace + "]";
+                this.log.LogErrorWrite(TASK, this.strLogMsg);
             }
         }
 
         public bool Start(string IPAddr, int PortNo)
         {
-            bool flag;
+            bool bStarted;
             try
             {
                 if (this.m_isRunning)
                 {
-                    flag = false;
+                    bStarted = false;
                 }
                 else
                 {
@@ -257,16 +253,16 @@ namespace CLTS
                     this.m_Th.IsBackground = true;
                     this.m_Th.Start();
                     this.m_isRunning = true;
-                    flag = true;
+                    bStarted = true;
                 }
             }
             catch (Exception e)
             {
-                this.strLogMsg = "PLC CD 통신 스레드 시작 Exception Message[" + e.Message.ToString() + "] StackTrace[" + e.StackTrace.ToString() + "]";
-                this.log.LogErrorWrite("PLC CD", this.strLogMsg);
-                flag = false;
+                this.strLogMsg = "PLC CD 통신 스레드 시작 Exception Message[" + e.Message + "] StackTrace[" + e.StackTrace + "]";
+                this.log.LogErrorWrite(TASK, this.strLogMsg);
+                bStarted = false;
             }
-            return flag;
+            return bStarted;
         }
 
         public bool Stop()
@@ -297,9 +293,9 @@ namespace CLTS
             return true;
         }
 
-        public string TcpRecvLog(int intSize, string strMsg)
+        public string PlcRecvLog(int intSize, string strMsg)
         {
-            string messageData = "수신 ";
+            string strMsgType = "수신 ";
             string strHeader = "";
             try
             {
@@ -313,24 +309,24 @@ namespace CLTS
                 }
                 if ((strHeader != null) && strHeader.Equals("YPRCD"))
                 {
-                    messageData = messageData + "충돌방지";
+                    strMsgType = strMsgType + "충돌방지";
                 }
                 else
                 {
-                    messageData = messageData + "기타로그";
+                    strMsgType = strMsgType + "기타로그";
                 }
             }
             catch (Exception e)
             {
-                this.strLogMsg = "충돌방지 수신 로그 기록 Exception Message[" + e.Message.ToString() + "] StackTrace[" + e.StackTrace.ToString() + "]";
-                this.log.LogErrorWrite("PLC CD", this.strLogMsg);
+                this.strLogMsg = "충돌방지 수신 로그 기록 Exception Message[" + e.Message + "] StackTrace[" + e.StackTrace + "]";
+                this.log.LogErrorWrite(TASK, this.strLogMsg);
             }
-            return messageData.PadRight(10);
+            return strMsgType.PadRight(10);
         }
 
         public string PlcSendLog(int intSize, string strMsg)
         {
-            string messageData = "송신 ";
+            string strMsgType = "송신 ";
             string strHeader = "";
             try
             {
@@ -344,20 +340,20 @@ namespace CLTS
                 }
                 if ((strHeader != null) && strHeader.Equals("YPSCD"))
                 {
-                    messageData = messageData + "충돌방지";
+                    strMsgType = strMsgType + "충돌방지";
                     Common.bSystemOnOff = true;
                 }
                 else
                 {
-                    messageData = messageData + "충돌방지";
+                    strMsgType = strMsgType + "충돌방지";
                 }
             }
             catch (Exception e)
             {
-                this.strLogMsg = "송신 로그 기록 Exception Message[" + e.Message.ToString() + "] StackTrace[" + e.StackTrace.ToString() + "]";
-                this.log.LogErrorWrite("PLC CD", this.strLogMsg);
+                this.strLogMsg = "송신 로그 기록 Exception Message[" + e.Message + "] StackTrace[" + e.StackTrace + "]";
+                this.log.LogErrorWrite(TASK, this.strLogMsg);
             }
-            return messageData.PadRight(10);
+            return strMsgType.PadRight(10);
         }
 
         public void SndMsg_Edit(string sndMsg)
@@ -372,32 +368,32 @@ namespace CLTS
         {
             int intRemain = 0;
             int intMsgLen = 0;
-            int index = 0;
+            int intStart = 0;
             try
             {
                 this.strRcvBuf = this.strRcvBuf + strRcvMsg;
                 byte[] bytes = new byte[intReadSize];
                 bytes = Encoding.Default.GetBytes(this.strRcvBuf);
-                int intIdx1 = this.strRcvBuf.ToString().IndexOf("YPRCD", 0);
-                int intIdx2 = this.strRcvBuf.ToString().IndexOf("YPSCD", 0);
+                int intIdx1 = this.strRcvBuf.IndexOf(HEADER1, 0);
+                int intIdx2 = this.strRcvBuf.IndexOf(HEADER2, 0);
                 if ((intIdx1 >= 0) && (intIdx2 >= 0))
                 {
                     if (intIdx1 < intIdx2)
                     {
-                        index = intIdx1;
+                        intStart = intIdx1;
                     }
                     else
                     {
-                        index = intIdx2;
+                        intStart = intIdx2;
                     }
                 }
                 else if ((intIdx1 >= 0) && (intIdx2 < 0))
                 {
-                    index = intIdx1;
+                    intStart = intIdx1;
                 }
                 else if ((intIdx1 < 0) && (intIdx2 >= 0))
                 {
-                    index = intIdx2;
+                    intStart = intIdx2;
                 }
                 else
                 {
@@ -405,7 +401,7 @@ namespace CLTS
                     this.intRcvSize = 24;
                     return;
                 }
-                intRemain = bytes.Length - index;
+                intRemain = bytes.Length - intStart;
                 if (intRemain < 24)
                 {
                     // An incomplete frame is kept, and the next read asks for the rest of it.
@@ -415,18 +411,17 @@ namespace CLTS
                 intMsgLen = 24;
                 if (bytes.Length >= intMsgLen)
                 {
-                    string str = "";
+                    string strMsg = "";
                     byte[] bytMsg = new byte[intMsgLen];
-                    str = Encoding.Default.GetString(bytes, index, intMsgLen);
+                    strMsg = Encoding.Default.GetString(bytes, intStart, intMsgLen);
                     // Keeps the header and the seven flags.
-                    str = str.Substring(0, 12);
-                    bytMsg = Encoding.Default.GetBytes(str);
-                    string[] strArray = new string[] { this.TcpRecvLog(bytMsg.Length, str), " SIZE[", bytMsg.Length.ToString().PadLeft(2), "] [", str, "]" };
-                    this.strLogMsg = string.Concat(strArray);
+                    strMsg = strMsg.Substring(0, 12);
+                    bytMsg = Encoding.Default.GetBytes(strMsg);
+                    this.strLogMsg = this.PlcRecvLog(bytMsg.Length, strMsg) + " SIZE[" + bytMsg.Length.ToString().PadLeft(2) + "] [" + strMsg + "]";
                     // Characters 5 to 11 of the kept text are mapped to a status code for the
                     // status log.
-                    this.log.LogPlcCDStatWrite("PLC CD", this.strLogMsg + this.log.PlcCDMsgCode(str.Substring(5, 7)));
-                    this.HmiSend(str, bytMsg);
+                    this.log.LogPlcCDStatWrite(TASK, this.strLogMsg + this.log.PlcCDMsgCode(strMsg.Substring(5, 7)));
+                    this.HmiSend(strMsg, bytMsg);
                     this.strRcvBuf = "";
                     this.intRcvSize = 24;
                 }
@@ -438,8 +433,8 @@ namespace CLTS
             catch (Exception e)
             {
                 this.strRcvBuf = "";
-                this.strLogMsg = string.Concat(new object[] { "PLC CD 수신편집 Exception Message[", intReadSize, strRcvMsg, e.Message.ToString(), "] StackTrace[", e.StackTrace.ToString(), "]" });
-                this.log.LogErrorWrite("PLC CD", this.strLogMsg);
+                this.strLogMsg = "PLC CD 수신편집 Exception Message[" + intReadSize + strRcvMsg + e.Message + "] StackTrace[" + e.StackTrace + "]";
+                this.log.LogErrorWrite(TASK, this.strLogMsg);
             }
         }
     }

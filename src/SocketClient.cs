@@ -31,7 +31,7 @@ namespace CLTS
 		private string m_ServerIP;
 		private int m_ServerPort;
 		private string TASK = "TCP";
-		private const int CONSTRCVSIZE = 100;
+		private const int CONSTRECONNWAIT = 100;
         private const string HEADER1 = "CM1BP";
         private const string HEADER2 = "SSCRN";
 
@@ -70,7 +70,7 @@ namespace CLTS
 			}
 			catch (Exception e)
 			{
-				strLogMsg = "TCP 통신 스레드 시작 Exception Message["+e.Message.ToString()+"] StackTrace["+e.StackTrace.ToString()+"]";
+				strLogMsg = "TCP 통신 스레드 시작 Exception Message["+e.Message+"] StackTrace["+e.StackTrace+"]";
 				log.LogErrorWrite(TASK, strLogMsg);
 				HmiSend(strLogMsg);
 				return false;
@@ -116,7 +116,7 @@ namespace CLTS
 			}
 			catch (Exception e)
 			{
-				strLogMsg = "TCP 통신 Socket 종료 Exception Message["+e.Message.ToString()+"] StackTrace["+e.StackTrace.ToString()+"]";
+				strLogMsg = "TCP 통신 Socket 종료 Exception Message["+e.Message+"] StackTrace["+e.StackTrace+"]";
 				log.LogErrorWrite(TASK, strLogMsg);
 				HmiSend(strLogMsg);
 			}
@@ -185,8 +185,7 @@ namespace CLTS
 				if (stream != m_Stream) return;
 				SocketClose();
 			}
-			// Waits CONSTRCVSIZE (100) ms before reconnecting.
-			Thread.Sleep(CONSTRCVSIZE);
+			Thread.Sleep(CONSTRECONNWAIT);
 			SocketConn();
 		}
 		
@@ -239,7 +238,7 @@ namespace CLTS
 				}
 				catch(Exception e)
 				{
-					strLogMsg = "TCP송신 Exception Message["+e.Message.ToString()+"] StackTrace["+e.StackTrace.ToString()+"]";
+					strLogMsg = "TCP송신 Exception Message["+e.Message+"] StackTrace["+e.StackTrace+"]";
 					
 					log.LogErrorWrite(TASK, strLogMsg);
 					HmiSend(strLogMsg);
@@ -304,21 +303,21 @@ namespace CLTS
 			}
 			catch(SocketException e)
 			{
-				strLogMsg = "TCP수신 SocketException Message["+e.Message.ToString()+"] StackTrace["+e.StackTrace.ToString()+"]";
+				strLogMsg = "TCP수신 SocketException Message["+e.Message+"] StackTrace["+e.StackTrace+"]";
 				log.LogErrorWrite(TASK,strLogMsg);
 				HmiSend(strLogMsg);
 				Reconnect(stream);
 			}
 			catch(System.IO.IOException e)
 			{
-				strLogMsg = "TCP수신 IOException Message["+e.Message.ToString()+"] StackTrace["+e.StackTrace.ToString()+"]";
+				strLogMsg = "TCP수신 IOException Message["+e.Message+"] StackTrace["+e.StackTrace+"]";
 				log.LogErrorWrite(TASK,strLogMsg);
 				HmiSend(strLogMsg);
 				Reconnect(stream);
 			}
 			catch(Exception e)
 			{
-				strLogMsg = "TCP수신 Exception Message["+e.Message.ToString()+"] StackTrace["+e.StackTrace.ToString()+"]";
+				strLogMsg = "TCP수신 Exception Message["+e.Message+"] StackTrace["+e.StackTrace+"]";
 				log.LogErrorWrite(TASK,strLogMsg);
 				HmiSend(strLogMsg);
 			}
@@ -340,9 +339,9 @@ namespace CLTS
         /// </summary>
         public void RcvMsgEdit(int intReadSize, string strRcvMsg)
 		{
-			int intMsgLen = 0, intBodyLen = 0, intHeadLen = 0, intBodyFirstLen = 0;
+			int intMsgLen = 0, intBodyLen = 0, intRemain = 0;
 			
-			string strHeadLen = "";
+			string strHeader = "";
 
 			try
 			{
@@ -381,21 +380,21 @@ namespace CLTS
                     return;
                 }
 
-				intBodyFirstLen = rcvByte.Length-intHeadStart;
+				intRemain = rcvByte.Length-intHeadStart;
 
-                if (intBodyFirstLen < 30)
+                if (intRemain < 30)
                 {
                     // The header is not yet whole: keep it and read the rest of it.
-                    intRcvSize = 30 - intBodyFirstLen;
+                    intRcvSize = 30 - intRemain;
                     return;
                 }
 
-				strHeadLen = strRcvBuf.Substring(intHeadStart, 30);
+				strHeader = strRcvBuf.Substring(intHeadStart, 30);
                 // A non-numeric length field throws, and the catch clears the buffer.
-                intBodyLen = System.Convert.ToInt32(strHeadLen.Substring(26, 4));
+                intBodyLen = System.Convert.ToInt32(strHeader.Substring(26, 4));
 				intMsgLen = intBodyLen+30;
 
-				if(intBodyFirstLen >= intMsgLen)
+				if(intRemain >= intMsgLen)
 				{
 					string strSndMsg = "";
 					byte[] rcvBuf = new byte[intMsgLen];
@@ -417,7 +416,7 @@ namespace CLTS
 						HmiSend(strSndMsg, rcvBuf);
 					}
 
-					if(intBodyFirstLen > intMsgLen)
+					if(intRemain > intMsgLen)
 					{
 						// Bytes after this frame are kept as the start of the next buffer.
 						strRcvBuf = Encoding.Default.GetString(rcvByte, intHeadStart+intMsgLen, rcvByte.Length - intHeadStart - intMsgLen);
@@ -433,14 +432,14 @@ namespace CLTS
 				{
 					// The next read asks only for the missing part. For a 150-byte frame with 100
 					// bytes held, it asks for 50.
-					intRcvSize = intMsgLen-intBodyFirstLen;
+					intRcvSize = intMsgLen-intRemain;
 				}
 			}
 			catch(Exception e)
 			{
 				strRcvBuf = "";
 				
-				strLogMsg = "TCP수신편집 Exception Message["+e.Message.ToString()+"] StackTrace["+e.StackTrace.ToString()+"]";
+				strLogMsg = "TCP수신편집 Exception Message["+e.Message+"] StackTrace["+e.StackTrace+"]";
 				log.LogErrorWrite(TASK,strLogMsg);
 			}	
 		}
@@ -449,8 +448,7 @@ namespace CLTS
 		#region 전송 이벤트 관련
 		public void HmiRecv(TransEventArgs args)
 		{
-			string sndLogMsg = args.TransMsg;
-			SocketSend(sndLogMsg);
+			SocketSend(args.TransMsg);
 		}
 
 		public void HmiSend(string strMsg, byte[] bytMsg) 
@@ -540,7 +538,7 @@ namespace CLTS
             }
             catch (Exception e)
             {
-                strLogMsg = "송신 로그 기록 Exception Message["+e.Message.ToString()+"] StackTrace["+e.StackTrace.ToString()+"]";
+                strLogMsg = "송신 로그 기록 Exception Message["+e.Message+"] StackTrace["+e.StackTrace+"]";
 
                 log.LogErrorWrite(TASK, strLogMsg);
             }
@@ -584,7 +582,7 @@ namespace CLTS
             }
             catch (Exception e)
             {
-                strLogMsg = "수신 로그 기록 Exception Message["+e.Message.ToString()+"] StackTrace["+e.StackTrace.ToString()+"]";
+                strLogMsg = "수신 로그 기록 Exception Message["+e.Message+"] StackTrace["+e.StackTrace+"]";
 
                 log.LogErrorWrite(TASK, strLogMsg);
             }

@@ -52,8 +52,6 @@ namespace CLTS
         ///</summary>
         public void PortRecv()
         {
-            int read = 0;
-          
             try
             {
                 Byte[] message = new Byte[1024];  //수신 버퍼
@@ -73,12 +71,9 @@ namespace CLTS
                     nReadSize = socket.Receive(message, message.Length, 0);
                     buffer = Encoding.UTF8.GetString(message, 0, nReadSize);
 
-                    strRcvMsg = buffer.ToString();
-                    string strMessage = "";
-                    strMessage = buffer;
-                    Byte[] rcvBuf = Encoding.Default.GetBytes(strMessage);
+                    strRcvMsg = buffer;
 
-                    EventTrans.OnTransTcpHmi(new TransEventArgs() { TransMsg = strMessage });
+                    EventTrans.OnTransTcpHmi(new TransEventArgs() { TransMsg = buffer });
 
                     // Only a 12-char message is treated as a distance reading. Its digits are
                     // scaled by 0.001, so 000500 becomes 0.5.
@@ -110,20 +105,20 @@ namespace CLTS
         public void SendMessage(string message)
         {
             // Throws when not connected, and send errors are rethrown to the caller.
-            Byte[] rcvMessage = new Byte[1024];
+            Byte[] sndBytes = new Byte[1024];
             try
             {
-                int inBuffer = 0;
+                int byteCount = 0;
 
                 //Message Transmission / 메세지 전송
                 if (Clientsocket.Connected)
                 {
                     //Messages Socket Transmission Reset / 메세지 소켓 전송 바이트 초기화
-                    inBuffer = Encoding.Default.GetByteCount(message);
-                    rcvMessage = Encoding.Default.GetBytes(message);
+                    byteCount = Encoding.Default.GetByteCount(message);
+                    sndBytes = Encoding.Default.GetBytes(message);
 
                     //Send the message to the Socket / 소켓에게 메세지 전송하기
-                    Clientsocket.Send(rcvMessage, inBuffer, SocketFlags.None);
+                    Clientsocket.Send(sndBytes, byteCount, SocketFlags.None);
                 }
                 else
                 {

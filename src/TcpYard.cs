@@ -15,7 +15,7 @@ namespace CLTS
     /// </summary>
     public class TcpYard : IChatPeer
     {
-        private const int CONSTRCVSIZE = 100;
+        private const int CONSTRECONNWAIT = 100;
         private const string HEADER1 = "YPSCS";
         private const string HEADER2 = "YPSCR";
         /// <summary>
@@ -53,8 +53,7 @@ namespace CLTS
 
         public void HmiRecv(TransEventArgs args)
         {
-            string transMsg = args.TransMsg;
-            this.SocketSend(transMsg);
+            this.SocketSend(args.TransMsg);
         }
 
         public void HmiSend(string strMsg, byte[] bytMsg)
@@ -91,7 +90,7 @@ namespace CLTS
                     this.m_Stream = null;
                 }
                 this.strLogMsg = "TCP 소켓 종료!!";
-                this.log.LogWrite("TCP", this.strLogMsg);
+                this.log.LogWrite(TASK, this.strLogMsg);
                 this.HmiSend(this.strLogMsg);
                 Common.bTcpStat = false;
                 this.m_Connecting = 0;
@@ -100,8 +99,8 @@ namespace CLTS
             }
             catch (Exception exception)
             {
-                this.strLogMsg = "TCP 통신 Socket 종료 Exception Message[" + exception.Message.ToString() + "] StackTrace[" + exception.StackTrace.ToString() + "]";
-                this.log.LogErrorWrite("TCP", this.strLogMsg);
+                this.strLogMsg = "TCP 통신 Socket 종료 Exception Message[" + exception.Message + "] StackTrace[" + exception.StackTrace + "]";
+                this.log.LogErrorWrite(TASK, this.strLogMsg);
                 this.HmiSend(this.strLogMsg);
             }
             return true;
@@ -128,12 +127,11 @@ namespace CLTS
                         this.m_Tcpc = new TcpClient();
                         this.iep = new IPEndPoint(IPAddress.Parse(this.m_ServerIP), this.m_ServerPort);
                         this.m_Tcpc.Connect(this.iep);
-                        // 0x1388 is 5000 ms, so a Write that stalls longer fails and goes to the
-                        // reconnect path in SocketSend.
-                        this.m_Tcpc.SendTimeout = 0x1388;
+                        // A Write that stalls over 5000 ms fails and goes to the reconnect path in SocketSend.
+                        this.m_Tcpc.SendTimeout = 5000;
                         this.m_Stream = this.m_Tcpc.GetStream();
                         this.strLogMsg = "IP[" + this.m_ServerIP + "] PORT[" + this.m_ServerPort + "] 서버 접속 성공";
-                        this.log.LogWrite("TCP", this.strLogMsg);
+                        this.log.LogWrite(TASK, this.strLogMsg);
                         this.log.AlarmMsg("2016");
                         this.HmiSend(this.strLogMsg);
                         Common.bTcpStat = true;
@@ -141,15 +139,15 @@ namespace CLTS
                         thread.IsBackground = true;
                         thread.Start();
                     }
-                    catch (Exception m)
+                    catch (Exception e)
                     {
-                        this.strLogMsg = "IP[" + this.m_ServerIP + "] PORT[" + this.m_ServerPort + "] 서버 접속 실패 Message[" + m.Message + "]";
-                        this.log.LogErrorWrite("TCP", this.strLogMsg);
+                        this.strLogMsg = "IP[" + this.m_ServerIP + "] PORT[" + this.m_ServerPort + "] 서버 접속 실패 Message[" + e.Message + "]";
+                        this.log.LogErrorWrite(TASK, this.strLogMsg);
                         this.HmiSend(this.strLogMsg);
                         Common.bTcpStat = false;
                         this.m_Tcpc?.Close();
-                        // 0x3e8 is 1000 ms between connect attempts.
-                        Thread.Sleep(0x3e8);
+                        // 1000 ms between connect attempts.
+                        Thread.Sleep(1000);
                         continue;
                     }
                     break;
@@ -172,7 +170,7 @@ namespace CLTS
                 }
                 this.SocketClose();
             }
-            Thread.Sleep(100);
+            Thread.Sleep(CONSTRECONNWAIT);
             this.SocketConn();
         }
 
@@ -183,8 +181,7 @@ namespace CLTS
         /// </summary>
         public bool SocketSend(string sndMsg)
         {
-            int starIndex = sndMsg.Length;
-            byte[] buffer = new byte[starIndex];
+            byte[] buffer = new byte[sndMsg.Length];
             if (!Common.bTcpStat)
             {
                 return false;
@@ -199,24 +196,23 @@ namespace CLTS
             {
                 buffer = Encoding.Default.GetBytes(sndMsg);
                 stream.Write(buffer, 0, buffer.Length);
-                string messageData = this.TcpSendLog(buffer.Length, sndMsg);
-                string[] strArray = new string[] { messageData + " SIZE[", buffer.Length.ToString().PadLeft(3), "] [", sndMsg, "]" };
-                this.strLogMsg = string.Concat(strArray);
+                string strMsgType = this.TcpSendLog(buffer.Length, sndMsg);
+                this.strLogMsg = strMsgType + " SIZE[" + buffer.Length.ToString().PadLeft(3) + "] [" + sndMsg + "]";
                 // YPSCR07 telegrams go to a separate interface log instead of the general log.
                 if (!sndMsg.StartsWith("YPSCR07"))
                 {
-                    this.log.LogWrite("TCP", this.strLogMsg);
+                    this.log.LogWrite(TASK, this.strLogMsg);
                 }
                 else
                 {
-                    this.log.LogTcpIFWrite("TCP", this.strLogMsg);
+                    this.log.LogTcpIFWrite(TASK, this.strLogMsg);
                 }
                 this.LogSend(this.strLogMsg);
             }
-            catch (Exception exception3)
+            catch (Exception e)
             {
-                this.strLogMsg = "TCP송신 Exception Message[" + exception3.Message.ToString() + "] StackTrace[" + exception3.StackTrace.ToString() + "]";
-                this.log.LogErrorWrite("TCP", this.strLogMsg);
+                this.strLogMsg = "TCP송신 Exception Message[" + e.Message + "] StackTrace[" + e.StackTrace + "]";
+                this.log.LogErrorWrite(TASK, this.strLogMsg);
                 this.HmiSend(this.strLogMsg);
                 this.Reconnect(stream);
                 return false;
@@ -245,7 +241,7 @@ namespace CLTS
                     if (intReadLen <= 0)
                     {
                         this.strLogMsg = "BYTE[" + intReadLen + "]";
-                        this.log.LogTcpIFWrite("TCP", this.strLogMsg);
+                        this.log.LogTcpIFWrite(TASK, this.strLogMsg);
                         this.TcpRecvLog(intReadLen, "".PadRight(7));
                         this.Reconnect(stream);
                         return;
@@ -263,32 +259,31 @@ namespace CLTS
                         i++;
                     }
                     string readData = Encoding.Default.GetString(buffer, 0, intReadLen);
-                    string messageData = this.TcpRecvLog(intReadLen, readData);
-                    string[] strArray = new string[] { messageData + " SIZE[", intReadLen.ToString().PadLeft(3), "] [", readData, "]" };
-                    this.strLogMsg = string.Concat(strArray);
-                    this.log.LogTcpIFWrite("TCP", this.strLogMsg);
+                    string strMsgType = this.TcpRecvLog(intReadLen, readData);
+                    this.strLogMsg = strMsgType + " SIZE[" + intReadLen.ToString().PadLeft(3) + "] [" + readData + "]";
+                    this.log.LogTcpIFWrite(TASK, this.strLogMsg);
                     this.LogSend(this.strLogMsg);
                     this.RcvMsgEdit(intReadLen, readData);
                 }
             }
             catch (SocketException exception)
             {
-                this.strLogMsg = "TCP수신 SocketException Message[" + exception.Message.ToString() + "] StackTrace[" + exception.StackTrace.ToString() + "]";
-                this.log.LogErrorWrite("TCP", this.strLogMsg);
+                this.strLogMsg = "TCP수신 SocketException Message[" + exception.Message + "] StackTrace[" + exception.StackTrace + "]";
+                this.log.LogErrorWrite(TASK, this.strLogMsg);
                 this.HmiSend(this.strLogMsg);
                 this.Reconnect(stream);
             }
             catch (IOException e)
             {
-                this.strLogMsg = "TCP수신 IOException Message[" + e.Message.ToString() + "] StackTrace[" + e.StackTrace.ToString() + "]";
-                this.log.LogErrorWrite("TCP", this.strLogMsg);
+                this.strLogMsg = "TCP수신 IOException Message[" + e.Message + "] StackTrace[" + e.StackTrace + "]";
+                this.log.LogErrorWrite(TASK, this.strLogMsg);
                 this.HmiSend(this.strLogMsg);
                 this.Reconnect(stream);
             }
-            catch (Exception exception5)
+            catch (Exception e)
             {
-                this.strLogMsg = "TCP수신 Exception Message[" + exception5.Message.ToString() + "] StackTrace[" + exception5.StackTrace.ToString() + "]";
-                this.log.LogErrorWrite("TCP", this.strLogMsg);
+                this.strLogMsg = "TCP수신 Exception Message[" + e.Message + "] StackTrace[" + e.StackTrace + "]";
+                this.log.LogErrorWrite(TASK, this.strLogMsg);
                 this.HmiSend(this.strLogMsg);
             }
         }
@@ -299,12 +294,12 @@ namespace CLTS
         /// </summary>
         public bool Start(string IPAddr, int PortNo)
         {
-            bool flag;
+            bool bStarted;
             try
             {
                 if (this.m_isRunning)
                 {
-                    flag = false;
+                    bStarted = false;
                 }
                 else
                 {
@@ -314,17 +309,17 @@ namespace CLTS
                     this.m_Th.IsBackground = true;
                     this.m_Th.Start();
                     this.m_isRunning = true;
-                    flag = true;
+                    bStarted = true;
                 }
             }
             catch (Exception e)
             {
-                this.strLogMsg = "TCP 통신 스레드 시작 Exception Message[" + e.Message.ToString() + "] StackTrace[" + e.StackTrace.ToString() + "]";
-                this.log.LogErrorWrite("TCP", this.strLogMsg);
+                this.strLogMsg = "TCP 통신 스레드 시작 Exception Message[" + e.Message + "] StackTrace[" + e.StackTrace + "]";
+                this.log.LogErrorWrite(TASK, this.strLogMsg);
                 this.HmiSend(this.strLogMsg);
-                flag = false;
+                bStarted = false;
             }
-            return flag;
+            return bStarted;
         }
 
         /// <summary>
@@ -367,7 +362,7 @@ namespace CLTS
         /// </summary>
         public string TcpRecvLog(int intSize, string strMsg)
         {
-            string messageData = "수신 ";
+            string strMsgType = "수신 ";
             string strHeader = "";
             try
             {
@@ -382,32 +377,32 @@ namespace CLTS
                 switch (strHeader)
                 {
                     case "YPSCS01":
-                        messageData = messageData + "Crane 작업지시";
+                        strMsgType = strMsgType + "Crane 작업지시";
                         Common.bPickPutUsed = false;
                         break;
                     case "YPSCS02":
-                        messageData = messageData + "Crane 초기정보";
+                        strMsgType = strMsgType + "Crane 초기정보";
                         break;
                     case "YPSCS03":
-                        messageData = messageData + "Crane 응답정보";
+                        strMsgType = strMsgType + "Crane 응답정보";
                         break;
                     case "YPSCS04":
-                        messageData = messageData + "파일러 Interlock 응답";
+                        strMsgType = strMsgType + "파일러 Interlock 응답";
                         break;
                     case "YPSCS05":
-                        messageData = messageData + "디파일러 Interlock 응답";
+                        strMsgType = strMsgType + "디파일러 Interlock 응답";
                         break;
                     default:
-                        messageData = messageData + "기타로그";
+                        strMsgType = strMsgType + "기타로그";
                         break;
                 }
             }
             catch (Exception e)
             {
-                this.strLogMsg = "수신 로그 기록 Exception Message[" + e.Message.ToString() + "] StackTrace[" + e.StackTrace.ToString() + "]";
-                this.log.LogErrorWrite("TCP", this.strLogMsg);
+                this.strLogMsg = "수신 로그 기록 Exception Message[" + e.Message + "] StackTrace[" + e.StackTrace + "]";
+                this.log.LogErrorWrite(TASK, this.strLogMsg);
             }
-            return messageData.PadRight(20);
+            return strMsgType.PadRight(20);
         }
 
         /// <summary>
@@ -416,7 +411,7 @@ namespace CLTS
         /// </summary>
         public string TcpSendLog(int intSize, string strMsg)
         {
-            string messageData = "송신 ";
+            string strMsgType = "송신 ";
             string strHeader = "";
             try
             {
@@ -431,46 +426,46 @@ namespace CLTS
                 switch (strHeader)
                 {
                     case "YPSCR01":
-                        messageData = messageData + "Crane 권상실적";
+                        strMsgType = strMsgType + "Crane 권상실적";
                         Common.bSystemOnOff = true;
                         Common.bPickPutUsed = true;
                         break;
                     case "YPSCR02":
-                        messageData = messageData + "Crane 권하실적";
+                        strMsgType = strMsgType + "Crane 권하실적";
                         Common.bPickPutUsed = true;
                         break;
                     case "YPSCR03":
-                        messageData = messageData + "Crane 작업지시요구";
+                        strMsgType = strMsgType + "Crane 작업지시요구";
                         break;
                     case "YPSCR04":
-                        messageData = messageData + "설비 고장복구실적";
+                        strMsgType = strMsgType + "설비 고장복구실적";
                         break;
                     case "YPSCR06":
-                        messageData = messageData + "Crane 운전모드 변경";
+                        strMsgType = strMsgType + "Crane 운전모드 변경";
                         break;
                     case "YPSCR07":
-                        messageData = messageData + "Crane 위치정보";
+                        strMsgType = strMsgType + "Crane 위치정보";
                         break;
                     case "YPSCR08":
-                        messageData = messageData + "파일러 Interlock 요구/해제";
+                        strMsgType = strMsgType + "파일러 Interlock 요구/해제";
                         break;
                     case "YPSCR09":
-                        messageData = messageData + "디파일러 Interlock 요구/해제";
+                        strMsgType = strMsgType + "디파일러 Interlock 요구/해제";
                         break;
                     case "YPSCR10":
-                        messageData = messageData + "픽업 Interlock 상태";
+                        strMsgType = strMsgType + "픽업 Interlock 상태";
                         break;
                     default:
-                        messageData = messageData + "기타로그";
+                        strMsgType = strMsgType + "기타로그";
                         break;
                 }
             }
             catch (Exception e)
             {
-                this.strLogMsg = "송신 로그 기록 Exception Message[" + e.Message.ToString() + "] StackTrace[" + e.StackTrace.ToString() + "]";
-                this.log.LogErrorWrite("TCP", this.strLogMsg);
+                this.strLogMsg = "송신 로그 기록 Exception Message[" + e.Message + "] StackTrace[" + e.StackTrace + "]";
+                this.log.LogErrorWrite(TASK, this.strLogMsg);
             }
-            return messageData.PadRight(20);
+            return strMsgType.PadRight(20);
         }
 
         public void SndMsg_Edit(string sndMsg)
@@ -487,7 +482,7 @@ namespace CLTS
             int intDataLen = 0;
             int intMsgLen = 0;
             int intStart = 0;
-            string messageData = "";
+            string strHeader = "";
             try
             {
                 if (intReadSize < this.intRcvSize)
@@ -502,8 +497,8 @@ namespace CLTS
                     bytes = Encoding.Default.GetBytes(this.strRcvBuf);
                     // The frame starts at the earliest YPSCS or YPSCR found. If neither header is
                     // present the buffer is dropped.
-                    int intIdx1 = this.strRcvBuf.ToString().IndexOf("YPSCS", 0);
-                    int intIdx2 = this.strRcvBuf.ToString().IndexOf("YPSCR", 0);
+                    int intIdx1 = this.strRcvBuf.IndexOf(HEADER1, 0);
+                    int intIdx2 = this.strRcvBuf.IndexOf(HEADER2, 0);
                     if ((intIdx1 >= 0) && (intIdx2 >= 0))
                     {
                         if (intIdx1 < intIdx2)
@@ -537,11 +532,11 @@ namespace CLTS
                     }
                     else
                     {
-                        messageData = this.strRcvBuf.ToString().Substring(intStart, 0x1e);
+                        strHeader = this.strRcvBuf.Substring(intStart, 30);
                         // Characters 26 to 29 of the 30-character header hold the data length, and
                         // the full telegram is that length plus 70. For example, "0120" gives 190
                         // bytes.
-                        intDataLen = Convert.ToInt32(messageData.Substring(0x1a, 4));
+                        intDataLen = Convert.ToInt32(strHeader.Substring(26, 4));
                         intMsgLen = intDataLen + 70;
                         if (intRemain >= intMsgLen)
                         {
@@ -554,9 +549,8 @@ namespace CLTS
                             // without reaching the screen.
                             if (strMsg.Substring(70, 6).Equals(Common.strCraneNo))
                             {
-                                string[] strArray = new string[] { this.TcpRecvLog(7, strMsg.Substring(0, 7)), " SIZE[", bytMsg.Length.ToString().PadLeft(3), "] [", strMsg, "]" };
-                                this.strLogMsg = string.Concat(strArray);
-                                this.log.LogWrite("TCP", this.strLogMsg);
+                                this.strLogMsg = this.TcpRecvLog(7, strMsg.Substring(0, 7)) + " SIZE[" + bytMsg.Length.ToString().PadLeft(3) + "] [" + strMsg + "]";
+                                this.log.LogWrite(TASK, this.strLogMsg);
                                 this.HmiSend(strMsg, bytMsg);
                             }
                             if (intRemain > intMsgLen)
@@ -583,8 +577,8 @@ namespace CLTS
             catch (Exception e)
             {
                 this.strRcvBuf = "";
-                this.strLogMsg = "TCP수신편집 Exception Message[" + e.Message.ToString() + "] StackTrace[" + e.StackTrace.ToString() + "]";
-                this.log.LogErrorWrite("TCP", this.strLogMsg);
+                this.strLogMsg = "TCP수신편집 Exception Message[" + e.Message + "] StackTrace[" + e.StackTrace + "]";
+                this.log.LogErrorWrite(TASK, this.strLogMsg);
             }
         }
     }
