@@ -720,7 +720,7 @@ namespace CLTS
 
                         if(intAlramCount == 0)
                         {
-                            vs.VoiceOutPut(CONSTKEYCNT);
+                            vs.VoiceOutPut(12);
                         }
 
                         intAlramCount++;
@@ -744,7 +744,7 @@ namespace CLTS
 
                     if (intAlramCount == 0)
                     {
-                        vs.VoiceOutPut(CONSTKEYCNT);
+                        vs.VoiceOutPut(12);
                     }
 
                     intAlramCount++;

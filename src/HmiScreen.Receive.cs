@@ -50,9 +50,9 @@ namespace CLTS
         public IChatPeer PlcSs = new PlcPort();
         public IChatPeer PlcCDSs = new PlcCollisionDetection();
 
-        Label[] lblJisi = new Label[57];
-        Button[] btnKey = new Button[12];
-        Label[][] lblIL = new Label[2][];
+        Label[] lblJisi = new Label[CONSTJISICNT];
+        Button[] btnKey = new Button[CONSTKEYCNT];
+        Label[][] lblIL = new Label[CONSTILCNT][];
         int[] intILBool = new int[10];
         int[] intILSendIncount = new int[10];
         int[] intILSendOutcount = new int[10];
@@ -167,8 +167,7 @@ namespace CLTS
                     btnPLCCDCommand.Visible = false;
                     btnModPLCCD.Visible = false;
                 }
-                string msg = this.Text + "프로그램 시작";
-                log.LogWrite(TASK, msg);
+                log.LogWrite(TASK, this.Text + "프로그램 시작");
 
                 // The fixed limits set here are used by the display controls built next, so
                 // ControlCreate must run after them.
@@ -180,9 +179,6 @@ namespace CLTS
                 intVision = 225;
                 ControlCreate();
                 Iitialize();
-                
-                System.Resources.ResourceManager resources =
-                    new System.Resources.ResourceManager(typeof(HmiScreen));
 
                 targetCr = new LocationDisp(pnlCrane, imageList2);
                 iCr1 = new ImpactCrane(pnlCrane);
@@ -399,7 +395,7 @@ namespace CLTS
                         }
                         // Controls are touched only on the UI thread, so the receive handler hands
                         // the refresh to Invoke and waits for it to finish.
-                        MethodInvoker Imenu1 = delegate
+                        MethodInvoker refreshJobDisp = delegate
                         {
                             JisiDisp();
                             DisplayCraneLocation();
@@ -407,7 +403,7 @@ namespace CLTS
                             CrStatDisp();
                             SetIrState();
                         };
-                        this.Invoke(Imenu1);
+                        this.Invoke(refreshJobDisp);
                         // A new order resets the result offsets and the previous X/Y positions to
                         // 0. intTongOnOffDz goes back to 99999, so the next position check starts
                         // from a clean baseline.
@@ -432,11 +428,11 @@ namespace CLTS
                         Init.TcClear();
                         Init.TcEdit(tcInit);
 
-                        MethodInvoker Imenu2 = delegate
+                        MethodInvoker applyCraneInfo = delegate
                         {
                             CraneInfoSet();
                         };
-                        this.Invoke(Imenu2);
+                        this.Invoke(applyCraneInfo);
                         // The yard zone count comes from initIn, not from the received init frame.
                         // bCraneInitFlag is set only after the crane info has been applied on the
                         // UI thread.
@@ -457,7 +453,7 @@ namespace CLTS
                         info.TcClear();
                         info.TcEdit(tcInfo);
 
-                        MethodInvoker Imenu3 = delegate
+                        MethodInvoker showResult = delegate
                         {
                             switch (info.strRESULT_CLS)
                             {
@@ -574,7 +570,7 @@ namespace CLTS
                                     break;
                             }
                         };
-                        this.Invoke(Imenu3);
+                        this.Invoke(showResult);
                         break;
                     case "YPSCS04":
                         log.EventMsg("1004");
@@ -590,11 +586,11 @@ namespace CLTS
                         stat.TcClear();
                         stat.TcEdit(tcStat);
 
-                        MethodInvoker Imenu4 = delegate
+                        MethodInvoker showEquipStat = delegate
                         {
                             EqCrStatDisp();
                         };
-                        this.Invoke(Imenu4);
+                        this.Invoke(showEquipStat);
                         break;
                     case "YPSCS05":
                         // This branch writes the same event code as YPSCS04.
@@ -611,11 +607,11 @@ namespace CLTS
                         statDe.TcClear();
                         statDe.TcEdit(tcStatDe);
 
-                        MethodInvoker Imenu5 = delegate
+                        MethodInvoker showEquipStatDe = delegate
                         {
                             EqCrStatDispDe();
                         };
-                        this.Invoke(Imenu5);
+                        this.Invoke(showEquipStatDe);
                         break;
                     case "YPSCS06":
                         EnsureLength(args.TransByte, this.tcOther);
@@ -629,7 +625,7 @@ namespace CLTS
                         other.TcClear();
                         other.TcEdit(tcOther);
 
-                        MethodInvoker Imenu6 = delegate
+                        MethodInvoker showOtherJobs = delegate
                         {
                             // Slot 0 and slot 1 each show another crane's job. A blank equipment
                             // code clears that slot's labels and colours. Otherwise, characters 4
@@ -682,7 +678,7 @@ namespace CLTS
                                 this.lbl_OTHER_JOB_DOWN2.BackColor = Color.White;
                             }
                         };
-                        this.Invoke(Imenu6);
+                        this.Invoke(showOtherJobs);
                         break;
                     default:
                         break;
@@ -747,11 +743,11 @@ namespace CLTS
                     // manual-to-automatic change can be detected below by comparing old_mode with
                     // Common.strTongMode.
                     old_mode = Common.strTongMode;
-                    MethodInvoker Imenue1 = delegate
+                    MethodInvoker showTongStates = delegate
                     {
                         Set_TongStates();
                     };
-                    this.Invoke(Imenue1);
+                    this.Invoke(showTongStates);
                 }
 
                 // The reply is matched to the last request by m_Str_Old_Plc_Send_Id, not by its
@@ -841,7 +837,7 @@ namespace CLTS
                 switch (task)
                 {
                     case "YPRCD":
-                        MethodInvoker Imenue = delegate
+                        MethodInvoker showCollision = delegate
                         {
 
                             // Flag 0 is anti-collision on or off. Flag 1 "0" enables the control
@@ -905,7 +901,7 @@ namespace CLTS
                             }
 
                         };
-                        this.Invoke(Imenue);
+                        this.Invoke(showCollision);
                         break;
                 }
             }

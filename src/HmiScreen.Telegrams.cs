@@ -90,8 +90,8 @@ namespace CLTS
                         // does, so the put record and the tong command stay as they were.
                         try
                         {
-                            string PickPutSend = put.TcEdit();
-                            TcpSend(PickPutSend);
+                            string strPutSend = put.TcEdit();
+                            TcpSend(strPutSend);
                         }
                         catch (System.Exception error) 
                         {
@@ -146,27 +146,27 @@ namespace CLTS
                     m_Str_Old_Plc_Send_Id = "";
                     if (!CLTS.Common.bSbPlcStat) return;
 
-                    string LSgw11621 = "YPSCT02".PadRight(60);              // PLC send header
+                    string strTongModeCha = "YPSCT02".PadRight(60);              // PLC send header
 
-                    LSgw11621 = "500000FF03FF00001C001014010000D*00036000010002";
+                    strTongModeCha = "500000FF03FF00001C001014010000D*00036000010002";
                     // The id is set before PlcSend, so the reply finds it. PlcSend itself may still
                     // drop the message when GW_HEIGHT_PLC is not "1".
                     m_Str_Old_Plc_Send_Id = "PLC_MODE_WREQ";
-                    PlcSend(LSgw11621);
+                    PlcSend(strTongModeCha);
                     log.EventMsg("1019");
                     msgSet(CLTS.Common.EventMsg1, "L");
 
                     break;
                 case "7": // 유압펌프 OFF
                     m_Str_Old_Plc_Send_Id = "";
-                    // This follows the same id and link-check order as pump ON.
+                    // This follows the same id and link-check order as case "6".
                     if (!CLTS.Common.bSbPlcStat) return;
 
-                    string LSgw11630 = "YPSCT03".PadRight(60);              // PLC send header
+                    string strTongModeAuto = "YPSCT03".PadRight(60);              // PLC send header
 
-                    LSgw11630 = "500000FF03FF00001C001014010000D*00036000010001";
+                    strTongModeAuto = "500000FF03FF00001C001014010000D*00036000010001";
                     m_Str_Old_Plc_Send_Id = "PLC_MODE_WREQ";
-                    PlcSend(LSgw11630);
+                    PlcSend(strTongModeAuto);
                     log.EventMsg("1020");
                     msgSet(CLTS.Common.EventMsg1, "L");
 
@@ -272,14 +272,14 @@ namespace CLTS
                 // OnOffTcEdit sets LOCK_CODE again from req_gbn, so this value and req_gbn must
                 // agree: release means 2 and "R", set means 1 and "L".
                 onoff.LOCK_CODE = "R";
-                OnOffTcEdit(iIndex, 2, 0);
+                OnOffTcEdit(iIndex, UNLOCK, PILER);
                 log.EventMsg(initIn.IL_EQP_CD[iIndex] + " 파일러 인터락 해제 요청되었습니다");
                 msgSet(CLTS.Common.EventMsg1, "L");
             }
             else if (initIn.IL_STATUS[iIndex] == "R")
             {
                 onoff.LOCK_CODE = "L";
-                OnOffTcEdit(iIndex, 1, 0);
+                OnOffTcEdit(iIndex, LOCK, PILER);
                 log.EventMsg(initIn.IL_EQP_CD[iIndex] + " 파일러 인터락 설정 요청되었습니다");
                 msgSet(CLTS.Common.EventMsg1, "L");
             }
@@ -297,7 +297,7 @@ namespace CLTS
             int iIndex = 0;
             for (; iIndex < m_nYardZoneCount; iIndex++)
             {
-                // This is the same prefix search as MakerPickUpCRIL, but it matches the de-filer
+                // This is the same prefix search as MakerPickUpCRIL, but it matches the de-piler
                 // code and sends with pilChek 1.
                 if (initIn.IL_EQP_CD[iIndex].Substring(0, 6) == "DAPU01")
                     break;
@@ -312,14 +312,14 @@ namespace CLTS
             if (initIn.IL_STATUS[iIndex] == "L")
             {
                 onoff.LOCK_CODE = "R";
-                OnOffTcEdit(iIndex, 2, 1);
+                OnOffTcEdit(iIndex, UNLOCK, DEPILER);
                 log.EventMsg(initIn.IL_EQP_CD[iIndex] + " 디파일러 인터락 해제 요청되었습니다");
                 msgSet(CLTS.Common.EventMsg1, "L");
             }
             else if (initIn.IL_STATUS[iIndex] == "R")
             {
                 onoff.LOCK_CODE = "L";
-                OnOffTcEdit(iIndex, 1, 1);
+                OnOffTcEdit(iIndex, LOCK, DEPILER);
                 log.EventMsg(initIn.IL_EQP_CD[iIndex] + " 디파일러 인터락 설정 요청되었습니다");
                 msgSet(CLTS.Common.EventMsg1, "L");
             }
@@ -351,22 +351,22 @@ namespace CLTS
                 && Common.intDX < Convert.ToInt32(initIn.CROSS_CRD_END[iIndex]) + Convert.ToInt32(initIn.CROSS_CRD_OFFSET[iIndex])
                 && Common.intDY > Convert.ToInt32(initIn.FORWARD_CRD_START[iIndex]) - Convert.ToInt32(initIn.FORWARD_CRD_OFFSET[iIndex])
                 && Common.intDY < Convert.ToInt32(initIn.FORWARD_CRD_END[iIndex]) + Convert.ToInt32(initIn.FORWARD_CRD_OFFSET[iIndex]))
-                intZone = 1;
+                intZone = ZONE_IN;
             else
-                intZone = 0;
+                intZone = ZONE_OUT;
  
-            // Unlike the filer and de-filer buttons, this choice is made from the crane's current
+            // Unlike the piler and de-piler buttons, this choice is made from the crane's current
             // position, not from IL_STATUS. Inside the zone sends a set request (1); outside sends
             // a release request (2).
-            if (intZone == 1)
+            if (intZone == ZONE_IN)
             {
-                OnOffTcEdit(iIndex, 1, 1);
+                OnOffTcEdit(iIndex, LOCK, 1);
                 log.EventMsg(btn_IL_Sca.Text + " 핸드스카핑장 인터락 설정 요청되었습니다");
                 msgSet(CLTS.Common.EventMsg1, "L");
             }
             else
             {
-                OnOffTcEdit(iIndex, 2, 1);
+                OnOffTcEdit(iIndex, UNLOCK, 1);
                 log.EventMsg(btn_IL_Sca.Text + " 핸드스카핑장 인터락 해제 요청되었습니다");
                 msgSet(CLTS.Common.EventMsg1, "L");
             }
@@ -599,9 +599,9 @@ namespace CLTS
         /// </summary>
         public int OnOffTcEdit(int index, int req_gbn, int pilChek) // 인터락 해제,설정 텔리그램을 만든다
         {
-            if (pilChek == 0)
+            if (pilChek == PILER)
                 onoff.strHeader = Common.strSndHeader8;
-            else if (pilChek == 1)
+            else if (pilChek == DEPILER)
                 onoff.strHeader = Common.strSndHeader9;
             else
             {
@@ -614,20 +614,20 @@ namespace CLTS
             onoff.EQP_CD = strCraneNo;           // Crane 코드
             onoff.IL_EQP_CD = initIn.IL_EQP_CD[index];
             // req_gbn 1 means set ("L"); any other value is treated as release ("R").
-            if (req_gbn == 1)
+            if (req_gbn == LOCK)
                 onoff.LOCK_CODE = "L";
             else
                 onoff.LOCK_CODE = "R";
-            if (pilChek == 0)
+            if (pilChek == PILER)
             {
-                if (req_gbn == 1)
+                if (req_gbn == LOCK)
                     msgSet(initIn.IL_EQP_CD[index] + " 파일러 인터락설정 요청하였습니다", "L");  // 라벨메시지창에 쓰기
                 else
                     msgSet(initIn.IL_EQP_CD[index] + " 파일러 인터락해제 요청하였습니다", "L");  // 라벨메시지창에 쓰기
             }
-            else if (pilChek == 1)
+            else if (pilChek == DEPILER)
             {
-                if (req_gbn == 1)
+                if (req_gbn == LOCK)
                     msgSet(initIn.IL_EQP_CD[index] + " 디파일러 인터락설정 요청하였습니다", "L");  // 라벨메시지창에 쓰기
                 else
                     msgSet(initIn.IL_EQP_CD[index] + " 디파일러 인터락해제 요청하였습니다", "L");  // 라벨메시지창에 쓰기
@@ -775,7 +775,7 @@ namespace CLTS
             lblJisi[9] = null;
             lblJisi[10] = null;
             lblJisi[11] = null;
-            lblJisi[CONSTKEYCNT] = null;
+            lblJisi[12] = null;
 
             lblJisi[13] = lbl_CARJOB_INFO_NUM;
             lblJisi[14] = lbl_CARJOB_JISI_DATA;
@@ -859,7 +859,7 @@ namespace CLTS
 
                 // Each call adds another Click handler, so this method runs once per form.
                 jbt.Click += new System.EventHandler(this.Key_Click);
-                jbt.Tag = (Object)iCnt.ToString();
+                jbt.Tag = iCnt.ToString();
                 iCnt++;
             }
         }
