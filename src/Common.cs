@@ -42,8 +42,8 @@ namespace CLTS
         public static int intLaserYRevision = 0;
         public static int intLaserZRevision = 0;
         public static int intLoadRcvCnt = 0;
-        public static int intMaxDX = 0x85a2;
-        public static int intMaxDY = 0xbb8;
+        public static int intMaxDX = 34210;
+        public static int intMaxDY = 3000;
         public static int intRecvDX = 0;
         public static int intRecvDY = 0;
         public static int intRecvDZ = 0;

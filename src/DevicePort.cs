@@ -94,7 +94,7 @@ namespace CLTS
                 {
                     TcpClient tcpc = new TcpClient();
                     tcpc.Connect(new IPEndPoint(IPAddress.Parse(this.m_ServerIP), this.m_ServerPort));
-                    tcpc.SendTimeout = 0x1388;
+                    tcpc.SendTimeout = 5000;
                     this.m_Tcpc = tcpc;
                     this.m_Stream = tcpc.GetStream();
                     this.strLogMsg = "IP[" + this.m_ServerIP + "] PORT[" + this.m_ServerPort + "] " + TASK + " 접속 성공";
@@ -105,12 +105,12 @@ namespace CLTS
                     thread.Start(this.m_Stream);
                     break;
                 }
-                catch (Exception m)
+                catch (Exception e)
                 {
-                    this.strLogMsg = "IP[" + this.m_ServerIP + "] PORT[" + this.m_ServerPort + "] " + TASK + " 접속 실패 Message[" + m.Message + "]";
+                    this.strLogMsg = "IP[" + this.m_ServerIP + "] PORT[" + this.m_ServerPort + "] " + TASK + " 접속 실패 Message[" + e.Message + "]";
                     this.log.LogErrorWrite(TASK, this.strLogMsg);
                     this.SetStat(false);
-                    Thread.Sleep(0x3e8);
+                    Thread.Sleep(1000);
                 }
             }
             this.m_Connecting = false;

@@ -31,16 +31,16 @@ namespace CLTS
         /// </summary>
         public DateTime IsDateTimeFormat(object strData)
         {
-            DateTime strDate = System.DateTime.Now;
+            DateTime dtDate = System.DateTime.Now;
             try
             {
                 string strNewDate = Convert.ToString(strData);
 
-                int intDateLen = Convert.ToString(strNewDate).Length;
+                int intDateLen = strNewDate.Length;
                 switch (intDateLen)
                 {
                     case 14:
-                        strDate = Convert.ToDateTime(String.Format("{0}-{1}-{2} {3}:{4}:{5}",
+                        dtDate = Convert.ToDateTime(String.Format("{0}-{1}-{2} {3}:{4}:{5}",
                             strNewDate.Substring(0, 4),
                             strNewDate.Substring(4, 2),
                             strNewDate.Substring(6, 2),
@@ -51,13 +51,13 @@ namespace CLTS
 
                     case 16:
                     case 19:
-                        strDate = Convert.ToDateTime(strNewDate);
+                        dtDate = Convert.ToDateTime(strNewDate);
                         break;
                 }
             }
             catch { }
 
-            return strDate;
+            return dtDate;
         }
         #endregion
 
@@ -115,7 +115,7 @@ namespace CLTS
                 }
 
                 Boolean bData = Convert.ToBoolean(strData);
-                bDefult = (Boolean)bData;
+                bDefult = bData;
             }
             catch { }
             return (bDefult);
